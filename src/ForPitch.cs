@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour; Start and Update are empty.
+/// </summary>
+public class ForPitch : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
