@@ -156,6 +156,7 @@ public class BatControl : MonoBehaviour {
 					}
 					// Force scales with the timing score, e.g. 44 gives 44000 along mydirection.
 					currentball.rigidbody.AddForce(calculatedDelta*1000.0F*mydirection);
+					StartCoroutine(bat.SwingBat(mydirection,currentball.transform.position));
 					
 					Debug.Log(mydirection);
 					
@@ -198,6 +199,7 @@ public class BatControl : MonoBehaviour {
 					mydirection=(GameObject.Find("BallDirection").GetComponent<Target_System>().zepplinInstance.transform.position-currentball.transform.position).normalized;
 				}
 				currentball.rigidbody.AddForce(calculatedDelta*1000.0F*mydirection);
+				StartCoroutine(bat.SwingBat(mydirection,currentball.transform.position));
 				Debug.Log(mydirection);
 				
 				if(!currentball.GetComponent<Ball_Movement>().havetomiss && calculatedDelta > 35.0F)
@@ -345,13 +347,13 @@ public class BatControl : MonoBehaviour {
 		if(ballDistance < 0){
 			missshot=true;
 		}
-		// A miss forces d to 10, which falls in no band, and flattens the upward aim.
+		// A miss forces d to 10, the bottom of the 1-run band, and flattens the upward aim.
 		if(missshot){
 			d=10;
 			mydirection.y=mydirection.y/10.0F;
 		}
 		
-		if(d>10 && d< 35){
+		if(d>=10 && d< 35){
 			if(!missshot){
 				if(!currentball.GetComponent<Ball_Movement>().havetomiss){
 					GameController.Instance.UpdateScore(3);

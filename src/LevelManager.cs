@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause, resume, restart and quit to the main menu: the state, the time scale, the pause menu
+/// and a fresh innings.
+/// </summary>
+public class LevelManager : MonoBehaviour
+{
+	GAMESTATE pausedState;
+
+	private static LevelManager myInstance;
+
+	public static LevelManager Instance
+	{
+		get
+		{
+			if (myInstance == null)
+			{
+				myInstance = FindObjectOfType(typeof(LevelManager)) as LevelManager;
+			}
+			return myInstance;
+		}
+	}
+
+	public void PauseGame()
+	{
+		pausedState = GameController.Instance.GetCurrentState();
+		GameController.Instance.SetCurrentState(GAMESTATE.GAMEPAUSED);
+		Time.timeScale = 0;
+		GUIManager.Instance.showPauseMenu(true);
+	}
+
+	public void ResumeGame()
+	{
+		GameController.Instance.SetCurrentState(pausedState);
+		Time.timeScale = 1;
+		GUIManager.Instance.showPauseMenu(false);
+		GUIManager.Instance.pauseButton.SetActive(true);
+	}
+
+	public void Restart()
+	{
+		Time.timeScale = 1;
+		GUIManager.Instance.prepareInGame(true);
+		GameController.Instance.StartInnings();
+	}
+
+	public void QuitToMain()
+	{
+		Time.timeScale = 1;
+		TutorialManager.Instance.gameObject.SetActive(false);
+		GUIManager.Instance.prepareGameStart(false);
+	}
+}
