@@ -96,12 +96,7 @@ public class GameController : MonoBehaviour
 		Total_Time = inningsTime;
 		EndSession = false;
 		Time.timeScale = 1;
-		foreach (GameObject ball in ballGenerator.currentballs)
-		{
-			Destroy(ball);
-		}
-		ballGenerator.currentballs.Clear();
-		batController.setCurrentBall(null);
+		ClearBalls();
 		targetSystem.reset();
 		targetSystem.enabled = true;
 		GetComponent<DifficultRamp>().reset();
@@ -114,6 +109,19 @@ public class GameController : MonoBehaviour
 			return;
 		}
 		StartCoroutine(CountDown());
+	}
+
+	/// <summary>
+	/// Takes every ball off the field, so none left from before acts on what comes next.
+	/// </summary>
+	public void ClearBalls()
+	{
+		foreach (Ball_Movement ball in FindObjectsOfType(typeof(Ball_Movement)))
+		{
+			Destroy(ball.gameObject);
+		}
+		ballGenerator.currentballs.Clear();
+		batController.setCurrentBall(null);
 	}
 
 	IEnumerator CountDown()
@@ -140,6 +148,7 @@ public class GameController : MonoBehaviour
 		Total_Time = 0;
 		currentState = GAMESTATE.GAMEEND;
 		ballGenerator.TurnOffGenerator();
+		ClearBalls();
 		GUIManager.Instance.ShowEnd();
 		SaveManager.SetBestScore(score);
 		MainController.Instance.xpGrant.grantXp(score);

@@ -35,12 +35,18 @@ public class LevelManager : MonoBehaviour
 		GameController.Instance.SetCurrentState(pausedState);
 		Time.timeScale = 1;
 		GUIManager.Instance.showPauseMenu(false);
+		GUIManager.Instance.pauseMenu.StartCoroutine(GUIManager.Instance.pauseMenu.hideSelf());
 		GUIManager.Instance.pauseButton.SetActive(true);
 	}
 
+	/// <summary>
+	/// The pause menu is hidden at once, so its closing tween never ends: it is marked done here,
+	/// as GUIManager.QuitToMain does.
+	/// </summary>
 	public void Restart()
 	{
 		Time.timeScale = 1;
+		GUIManager.Instance.pauseMenu.onAnimationDone();
 		GUIManager.Instance.prepareInGame(true);
 		GameController.Instance.StartInnings();
 	}
@@ -49,6 +55,7 @@ public class LevelManager : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		TutorialManager.Instance.gameObject.SetActive(false);
+		GameController.Instance.ClearBalls();
 		GUIManager.Instance.prepareGameStart(false);
 	}
 }
