@@ -180,11 +180,11 @@ public class Commands
 			string text = null;
 			if (c is UILabel label)
 			{
-				text = label.text;
+				text = label.text + (label.color == Color.red ? " (red)" : "");
 			}
 			else if (c is GUIText guiText && guiText.enabled)
 			{
-				text = guiText.text;
+				text = guiText.text + (guiText.color == Color.red ? " (red)" : "");
 			}
 			else if (c is TextMesh mesh && mesh.color.a > 0.05f)
 			{

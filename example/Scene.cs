@@ -95,6 +95,13 @@ public static class Scene
 	/// <summary>The innings scene.</summary>
 	public static void Build(int seed)
 	{
+		Lay(seed);
+		Engine.EndLoad();
+	}
+
+	/// <summary>Lays out the innings scene; the load ends with Engine.EndLoad.</summary>
+	public static void Lay(int seed)
+	{
 		Begin(seed);
 		Transform cam = Camera.main.transform;
 
@@ -278,7 +285,6 @@ public static class Scene
 		controller.tutorialManager = Obj("TutorialManager", Vector3.zero).AddComponent<TutorialManager>();
 
 		BuildMenus(controller);
-		Engine.EndLoad();
 	}
 
 	/// <summary>The NGUI menus that GUIManager names, with the buttons each one holds.</summary>

@@ -25,7 +25,7 @@ public class FinishMenuGUI : MonoBehaviour {
 	bool animate;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		shareButton.SetActive(false);
 		closePlayButton.SetActive(false);
 		playNowButton.SetActive(true);
