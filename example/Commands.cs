@@ -12,6 +12,8 @@ public class Commands
 {
 	/// <summary>The buttons that call GUIManager.ButtonDown and ButtonUp.</summary>
 	static readonly string[] guiButtons = { "PauseButton", "ResumeGame", "RestartGame", "BestScore", "PlayNow", "ExitBg", "ExitPopupClose", "ExitGame", "Support", "GameSoundBg", "SoundEffectsBg", "VibrationBg" };
+	/// <summary>More lines for State, set by a scene that has more to show.</summary>
+	public static Func<string> Extra;
 
 	public Commands(bool parts, int seed)
 	{
@@ -220,6 +222,10 @@ public class Commands
 		if (things.Count > 0)
 		{
 			lines.Add("field: " + string.Join(", ", things));
+		}
+		if (Extra != null)
+		{
+			lines.Add(Extra());
 		}
 		return string.Join(Environment.NewLine, lines);
 	}
