@@ -160,7 +160,7 @@ public static class Scene
 		}
 		for (int i = 0; i < 8; i++)
 		{
-			Obj("movingtarget" + i, new Vector3(-70 + 20 * i, 40, 180), null);
+			Obj("movingtarget" + i, new Vector3(-70 + 20 * i, 50, 180), null);
 		}
 
 		GameObject hitstart = Obj("hitstart", Vector3.zero);

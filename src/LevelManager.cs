@@ -40,12 +40,13 @@ public class LevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The pause menu is hidden at once, so its closing tween never ends: it is marked done here,
-	/// as GUIManager.QuitToMain does.
+	/// The swipes paused with the game come back. The pause menu is hidden at once, so its
+	/// closing tween never ends: it is marked done here, as GUIManager.QuitToMain does.
 	/// </summary>
 	public void Restart()
 	{
 		Time.timeScale = 1;
+		PlayerManager.Instance.Resume();
 		GUIManager.Instance.pauseMenu.onAnimationDone();
 		GUIManager.Instance.prepareInGame(true);
 		GameController.Instance.StartInnings();
@@ -54,6 +55,7 @@ public class LevelManager : MonoBehaviour
 	public void QuitToMain()
 	{
 		Time.timeScale = 1;
+		PlayerManager.Instance.Resume();
 		TutorialManager.Instance.gameObject.SetActive(false);
 		GameController.Instance.ClearBalls();
 		GUIManager.Instance.prepareGameStart(false);

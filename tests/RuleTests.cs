@@ -1,0 +1,213 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rules the jobs rest on, each with the cases that could go wrong.
+/// </summary>
+public class RuleTests : Play
+{
+	/// <summary>README's table: where the ball was when the finger went down, from its pitch.</summary>
+	static int Band(float down, float pitch)
+	{
+		float gap = down - pitch;
+		return down > 80 ? 1 : gap >= 60 ? 3 : gap >= 55 ? 4 : 6;
+	}
+
+	[Fact]
+	public void TheSwipeScoresTheBandOfWhereTheBallWasWhenTheFingerWentDown()
+	{
+		StartInnings();
+		Dictionary<int, string> words = new Dictionary<int, string> { { 1, "Bad!" }, { 3, "Good!" }, { 4, "Perfect!" }, { 6, "Wow!" } };
+		List<int> bands = new List<int>();
+		foreach (float distance in new float[] { 95, 85, 75, 74, 77.5f, 78, 40, 10 })
+		{
+			int runs = Hit(distance);
+			int band = Band(Game.batController.firstballpos.z, GameObject.Find("CurrentPos").transform.position.z);
+			Assert.Equal(band, runs);
+			Assert.Equal(words[band], Text("FXText"));
+			bands.Add(band);
+		}
+		Assert.Equal(new[] { 1, 3, 4, 6 }, bands.Distinct().OrderBy(b => b));
+	}
+
+	[Fact]
+	public void EachTierHandsItsValuesToTheBowlerAndTheBoards()
+	{
+		StartInnings();
+		Ball_Generator bowler = Game.ballGenerator;
+		Target_System boards = Game.targetSystem;
+		// Score, ball speed, bomb ball range, board signs, boards, penalty boards, airship range.
+		var tiers = new[]
+		{
+			(0, 60f, 3, 6, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
+			(50, 65f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
+			(100, 70f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
+			(200, 75f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
+		};
+		foreach ((int score, float speed, int fewest, int most, int[] signs, int count, int penalties, int low, int high) in tiers)
+		{
+			Game.UpdateScore(score - Score);
+			Commands.Step(1);
+			Assert.Equal((speed, 2f, fewest, most), (bowler.speed, bowler.generateTimerOriginal, bowler.lowerBombLimit, bowler.heigherBombLimit));
+			Assert.Equal(signs, boards.targetstogenerate);
+			Assert.Equal((count, penalties, low, high), (boards.numberoftargets, boards.negativeCounterLimit, boards.lowZepplinLimit, boards.hightZepplinLimit));
+		}
+		Run("tap PauseButton", "tap RestartGame");
+		Assert.Equal((60f, 3, 1), (bowler.speed, boards.numberoftargets, boards.negativeCounterLimit));
+	}
+
+	[Fact]
+	public void BoardsNeverShareAPointKeepTheirPenaltyQuotaAndFreeTheirPointWhenTheyGo()
+	{
+		StartInnings();
+		Target_System system = Game.targetSystem;
+		for (int ball = 0; ball < 12; ball++)
+		{
+			if (ball == 6)
+			{
+				Game.UpdateScore(200);
+			}
+			Hit(40, Aim(ball % 3));
+			for (int frame = 0; frame < 40; frame++)
+			{
+				Commands.Step(1);
+				List<GameObject> taken = system.generatedobjects.Select(b => b.GetComponent<TargetScript>().whichTarget).ToList();
+				Assert.Equal(taken.Count, taken.Distinct().Count());
+				Assert.Equal(6, taken.Concat(system.placesleft).Distinct().Count());
+				Assert.Equal(6, taken.Count + system.placesleft.Count);
+				if (taken.Count == system.numberoftargets)
+				{
+					Assert.True(system.generatedobjects.Count(b => b.GetComponent<TargetScript>().negativetime) >= system.negativeCounterLimit);
+				}
+			}
+		}
+		Assert.Equal(5, system.generatedobjects.Count);
+	}
+
+	[Fact]
+	public void TheFinishMenuNamesTheScoreAndHailsOnlyAStrictlyHigherBest()
+	{
+		Start(true, ("Best Score", 100000));
+		FinishMenuGUI menu = GUIManager.Instance.finishMenu;
+		string[] words = { "Duck!", "Nice Try!", "Fantastic Game!", "Centurion!", "Well Played!", "Good Innings!", "Super Innings!", "Jhakhass!", "Stunning Shots!", "Marvellous Innings!", "On Fire!", "Master Blaster!" };
+		int[] firsts = { 0, 1, 50, 100, 200, 300, 400, 500, 600, 700, 800, 900 };
+		for (int i = 0; i < words.Length; i++)
+		{
+			foreach (int score in new[] { firsts[i], i + 1 < words.Length ? firsts[i + 1] - 1 : 5000 })
+			{
+				Game.UpdateScore(score - Score);
+				menu.initializeUI();
+				Assert.Equal(words[i], menu.congratsText.text);
+			}
+		}
+		Start(true, ("Best Score", 50));
+		menu = GUIManager.Instance.finishMenu;
+		Game.UpdateScore(50);
+		menu.initializeUI();
+		Assert.Equal(("Fantastic Game!", "50", false), (menu.congratsText.text, menu.bestScore.text, menu.shareButton.activeSelf));
+		Game.UpdateScore(1);
+		menu.initializeUI();
+		Assert.Equal(("New Best Score!", "51", true), (menu.congratsText.text, menu.bestScore.text, menu.shareButton.activeSelf));
+		Start(true, ("Best Score", 50), ("FirstTime", 1));
+		menu = GUIManager.Instance.finishMenu;
+		Game.UpdateScore(51);
+		menu.initializeUI();
+		Assert.Equal(("New Best Score!", false, true), (menu.congratsText.text, menu.shareButton.activeSelf, menu.playNowButton.activeSelf));
+	}
+
+	[Fact]
+	public void TheSaveKeepsTheFirstTimeTheTutorialAndOnlyAHigherBest()
+	{
+		Start(true);
+		PlayerPrefs.DeleteAll();
+		Assert.False(SaveManager.isFirstTime());
+		SaveManager.CreateAndLoadData();
+		Assert.True(SaveManager.isFirstTime());
+		Assert.Equal(1, Saved("FirstTime"));
+		Assert.False(SaveManager.isTutorialComplete());
+		PlayerPrefs.SetInt("Tutorial Complete", 0);
+		Assert.True(SaveManager.isTutorialComplete());
+		Assert.Equal(new[] { true, false, false, true }, new[] { 10, 10, 9, 11 }.Select(SaveManager.SetBestScore));
+		Assert.Equal((11, 11), (SaveManager.GetBestScore(), Saved("Best Score")));
+		StartInnings(("FirstTime", 1));
+		PlayToTheEnd();
+		Assert.False(SaveManager.isFirstTime());
+		Assert.Equal(0, Saved("FirstTime"));
+	}
+
+	[Fact]
+	public void ATenthOfTheScoreFillsLevelsOfTwentyTimesTheLevel()
+	{
+		Start(true, ("Player Xp", 15));
+		XpGrant xp = MainController.Instance.xpGrant;
+		Assert.Equal(0.75f, xp.getPlayerXpPercent());
+		xp.grantXp(49);
+		Assert.Equal((1, 19, false), (xp.getPlayerLevel(), SaveManager.GetPlayerXp(), xp.isLevelUp()));
+		xp.grantXp(10);
+		Assert.Equal((2, 0, true), (xp.getPlayerLevel(), SaveManager.GetPlayerXp(), xp.isLevelUp()));
+		xp.resetLevelUp();
+		xp.grantXp(1200);
+		Assert.Equal((4, 20, true), (xp.getPlayerLevel(), SaveManager.GetPlayerXp(), xp.isLevelUp()));
+		Assert.Equal(0.25f, xp.getPlayerXpPercent());
+		Assert.Equal((4, 20), (Saved("Player Level"), Saved("Player Xp")));
+	}
+
+	[Fact]
+	public void TheBackKeyActsByTheGameState()
+	{
+		// In the lobby it opens and closes the exit popup; an open settings panel is closed first.
+		Start(true);
+		Run("key back");
+		Assert.True(Shown("ExitPopup"));
+		Run("key back", "tap SettingsLobby", "key back");
+		Assert.False(Shown("ExitPopup") || GUIManager.Instance.settingsMenu.isOpened());
+		// Ignored in the countdown; in play it pauses and resumes; at the end and in the tutorial it
+		// goes back to the main menu.
+		Run("tap PlayNow", "key back");
+		Assert.Equal(GAMESTATE.GAMECOUNTDOWN, State);
+		Run("wait 3", "key back");
+		Assert.Equal((GAMESTATE.GAMEPAUSED, 0f), (State, Time.timeScale));
+		Run("wait 0.5", "key back");
+		Assert.Equal((GAMESTATE.GAMEPLAY, 1f), (State, Time.timeScale));
+		PlayToTheEnd();
+		Run("key back");
+		Assert.Equal(GAMESTATE.NONE, State);
+		Assert.True(Shown("MainMenu") && !Shown("FinishMenu"));
+		Start(false);
+		Run("tap PlayNow", "key back");
+		Assert.Equal(GAMESTATE.NONE, State);
+		Assert.True(Shown("MainMenu"));
+	}
+
+	[Fact]
+	public void SegmentsMeetOnlyWhereBothCross()
+	{
+		Start(true);
+		TestDirection aim = GameObject.Find("BallDirection").GetComponent<TestDirection>();
+		Vector2 at = Vector2.zero;
+		Assert.True(aim.LineIntersection(new Vector2(0, 0), new Vector2(8, 4), new Vector2(2, 4), new Vector2(6, 0), ref at));
+		Assert.Equal(new Vector2(4, 2), at);
+		Assert.True(aim.LineIntersection(new Vector2(540, 300), new Vector2(540, 2300), new Vector2(0, 1181), new Vector2(972, 1181), ref at));
+		Assert.Equal(new Vector2(540, 1181), at);
+		Assert.False(aim.LineIntersection(new Vector2(0, 0), new Vector2(1, 1), new Vector2(0, 4), new Vector2(4, 0), ref at));
+		Assert.False(aim.LineIntersection(new Vector2(0, 0), new Vector2(4, 0), new Vector2(0, 1), new Vector2(4, 1), ref at));
+		Assert.False(aim.LineIntersection(new Vector2(0, 0), new Vector2(4, 0), new Vector2(5, -1), new Vector2(5, 1), ref at));
+	}
+
+	[Fact]
+	public void AFlickAimsAtTheLastBoardInItsColumn()
+	{
+		StartInnings();
+		BatControl bat = Game.batController;
+		// Ball by ball: the column aimed at and the board hit there (none in a column without one,
+		// and none for a penalty board).
+		foreach ((int column, string point) in new[] { (1, "target4"), (0, null), (2, null) })
+		{
+			Ball(99);
+			Run("swipe 540 300 " + Aim(column) + " 700");
+			Assert.Equal(point ?? "hitstart", bat.targettobehit.GetComponent<TargetScript>()?.whichTarget.name ?? bat.targettobehit.name);
+		}
+	}
+}
