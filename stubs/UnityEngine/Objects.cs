@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
 		public static void Destroy(Object obj) => Destroy(obj, 0f);
 		public static void Destroy(Object obj, float t) => Engine.QueueDestroy(obj, t);
-		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (Component c in Engine.components)
@@ -226,7 +225,6 @@ namespace UnityEngine
 			}
 			return Engine.StartRoutine(this, routine);
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopAllCoroutines() => Engine.StopRoutines(this);
 	}
 
@@ -325,7 +323,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(localRotation) * (p - localPosition);
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void LookAt(Vector3 worldPosition)
 		{
@@ -335,7 +332,6 @@ namespace UnityEngine
 		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 		// Unity 4's obsolete form: about a world axis through this object's position, angle in radians.
 		public void RotateAround(Vector3 axis, float angle) => rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
-		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

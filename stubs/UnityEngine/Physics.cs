@@ -48,44 +48,14 @@ namespace UnityEngine
 		}
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		public override Bounds bounds
-		{
-			get
-			{
-				Vector3 s = transform.lossyScale;
-				float d = 2 * radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-				return new Bounds(transform.TransformPoint(center), new Vector3(d, d, d));
-			}
-		}
-		internal override void CopyFrom(Component src, Func<object, object> remap)
-		{
-			base.CopyFrom(src, remap);
-			center = ((SphereCollider)src).center;
-			radius = ((SphereCollider)src).radius;
-		}
-	}
-
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1, drag;
 		public bool useGravity = true, isKinematic;
-		internal Vector3 force, accel, impulse, kick;
-		public void AddForce(Vector3 f) => AddForce(f, ForceMode.Force);
-		public void AddForce(Vector3 f, ForceMode mode)
-		{
-			if (mode == ForceMode.Force) force += f;
-			else if (mode == ForceMode.Acceleration) accel += f;
-			else if (mode == ForceMode.Impulse) impulse += f;
-			else kick += f;
-		}
-		public void MovePosition(Vector3 p) => transform.position = p;
+		internal Vector3 force;
+		// Unity's ForceMode.Force: applied at the next physics step as force / mass * dt.
+		public void AddForce(Vector3 f) => force += f;
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			var r = (Rigidbody)src;
@@ -220,8 +190,8 @@ namespace UnityEngine
 			foreach (Rigidbody rb in bodies)
 			{
 				if (rb.useGravity) rb.velocity += gravity * dt;
-				rb.velocity += (rb.force / rb.mass + rb.accel) * dt + rb.impulse / rb.mass + rb.kick;
-				rb.force = rb.accel = rb.impulse = rb.kick = Vector3.zero;
+				rb.velocity += rb.force / rb.mass * dt;
+				rb.force = Vector3.zero;
 				if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
 				Vector3 d = rb.velocity * dt;
 				for (int pass = 0; pass < 3 && d.sqrMagnitude > 0; pass++)

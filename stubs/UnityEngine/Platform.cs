@@ -39,8 +39,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => button == 0 && pressed;
 		public static bool GetMouseButtonDown(int button) => button == 0 && pressed && !wasPressed;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !pressed && wasPressed;
-		public static bool GetKey(KeyCode key) => key == KeyCode.Mouse0 ? GetMouseButton(0) : down.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => key == KeyCode.Mouse0 ? GetMouseButtonDown(0) : down.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => key == KeyCode.Mouse0 ? GetMouseButtonUp(0) : up.Contains(key);
 	}
 
@@ -114,9 +112,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) => Data.ContainsKey(key);
 		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) => Data[key] = value;
-		public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		public static void SetString(string key, string value) => Data[key] = value ?? "";
-		public static void DeleteKey(string key) => Data.Remove(key);
 		public static void DeleteAll() => Data.Clear();
 		public static void Save()
 		{
