@@ -341,6 +341,8 @@ public static class Scene
 		finish.currentXpIncrease = Label("XpGain", finish.xpIncrease.transform);
 		finish.currentXPTween = Tween<TweenPosition>(finish.xpIncrease);
 		finish.currentXPScale = Tween<TweenScale>(finish.xpIncrease);
+		finish.currentXPTween.duration = 1f;
+		EventDelegate.Add(finish.currentXPTween.onFinished, finish.updateAfterAnimation);
 		finish.xpBar = Obj("XpBar", Vector3.zero, menu.transform).AddComponent<UIProgressBar>();
 		finish.xpPosition = Obj("XpPosition", new Vector3(0, 1, 0), menu.transform);
 		finish.topBarTween = Tween<TweenPosition>(menu);
@@ -358,14 +360,6 @@ public static class Scene
 		}
 		settings.playerID = Label("PlayerID", menu.transform);
 		settings.playAnimation = PlayTween(menu);
-		// As the inspector wires it: once the closing tween ends, the panel hides itself.
-		EventDelegate.Add(settings.playAnimation.onFinished, delegate
-		{
-			if (!settings.isOpened())
-			{
-				settings.StartCoroutine(settings.hideSelf());
-			}
-		});
 
 		menu = Menu("LevelUpScreen", root, "LevelUpOk");
 		gui.levelUpScreen = menu.AddComponent<LevelUpGUI>();

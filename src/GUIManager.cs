@@ -258,6 +258,7 @@ public class GUIManager : MonoBehaviour
             BackgroundPatch.SetActive(false);
         }
         settingsMenu.animateOut();
+        settingsMenu.StartCoroutine(settingsMenu.hideSelf());
     }
 
     /// <summary>

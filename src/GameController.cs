@@ -156,13 +156,6 @@ public class GameController : MonoBehaviour
 		{
 			SaveManager.resetFirstTime();
 		}
-		StartCoroutine(ShowXpGain());
-	}
-
-	IEnumerator ShowXpGain()
-	{
-		yield return new WaitForSeconds(1);
-		GUIManager.Instance.finishMenu.updateAfterAnimation();
 	}
 
 	public void UpdateScore(int runs)

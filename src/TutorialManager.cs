@@ -55,6 +55,7 @@ public class TutorialManager : MonoBehaviour
 	IEnumerator NextBall()
 	{
 		bowled = false;
+		currentBall = null;
 		yield return new WaitForSeconds(ballDelay);
 		GameController.Instance.targetSystem.Clear();
 		GameController.Instance.targetSystem.GenerateForTutorial(tutorialTargets[step]);

@@ -31,6 +31,7 @@ public class XpGrant
 	{
 		int xp = SaveManager.GetPlayerXp() + score / 10;
 		int level = SaveManager.GetLevel();
+		levelUp = false;
 		while (xp >= xpPerLevel * level)
 		{
 			xp -= xpPerLevel * level;
