@@ -5,7 +5,7 @@ using UnityEngine;
 [System.Serializable]
 public class InvBaseItem
 {
-	public enum Slot { None, Weapon, Shield, Body, Shoulders, Bracers, Boots, Trinket }
+	public enum Slot { None, Weapon, Bracers, Boots }
 
 	public int id16;
 	public string name;
@@ -62,7 +62,7 @@ public class InvDatabase : MonoBehaviour
 
 public class InvEquipment : MonoBehaviour
 {
-	InvGameItem[] mItems = new InvGameItem[(int)InvBaseItem.Slot.Trinket + 1];
+	InvGameItem[] mItems = new InvGameItem[(int)InvBaseItem.Slot.Boots + 1];
 
 	public InvGameItem Equip(InvGameItem item)
 	{

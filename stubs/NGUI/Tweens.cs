@@ -13,11 +13,7 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 	bool mForward = true;
 
-	public float tweenFactor { get { return mFactor; } }
-
 	public void PlayForward() { Play(true); }
-
-	public void PlayReverse() { Play(false); }
 
 	public void Play(bool forward)
 	{
@@ -71,7 +67,6 @@ public class TweenScale : UITweener
 /// </summary>
 public class UIPlayTween : MonoBehaviour
 {
-	public GameObject tweenTarget;
 	public bool resetOnPlay;
 	public float duration = 0.3f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -80,14 +75,6 @@ public class UIPlayTween : MonoBehaviour
 
 	public void Play(bool forward)
 	{
-		if (tweenTarget != null)
-		{
-			foreach (UITweener tw in tweenTarget.GetComponents<UITweener>())
-			{
-				tw.Play(forward);
-				if (resetOnPlay) tw.ResetToBeginning();
-			}
-		}
 		mTime = 0f;
 		enabled = true;
 	}

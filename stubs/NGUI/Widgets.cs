@@ -24,15 +24,12 @@ public class UILabel : UIWidget
 
 public class UIBasicSprite : UIWidget
 {
-	public enum Flip { Nothing, Horizontally, Vertically, Both }
+	public enum Flip { Nothing, Horizontally }
 
 	public Flip flip = Flip.Nothing;
 }
 
-public class UISprite : UIBasicSprite
-{
-	public string spriteName;
-}
+public class UISprite : UIBasicSprite { }
 
 public class UIProgressBar : MonoBehaviour
 {

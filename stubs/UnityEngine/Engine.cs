@@ -8,15 +8,14 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double t, real;
+		internal static double t;
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float smoothDeltaTime => deltaTime;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime { get; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static float time => (float)t;
-		public static float realtimeSinceStartup => (float)real;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public static class Engine
@@ -24,7 +23,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
-		static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
+		static readonly List<Object> doomed = new List<Object>();
 		internal static bool loading;
 		static double fixedAcc;
 
@@ -41,7 +40,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = 1f / 60f;
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.t += Time.deltaTime;
-			Time.real += 1.0 / 60.0;
 			Time.frameCount++;
 			Input.BeginFrame();
 			var snap = new List<MonoBehaviour>();
@@ -66,9 +64,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in snap) if (m.started && Runs(m)) Call(m, "LateUpdate");
 			RunRoutines(true);
 
-			for (int i = 0; i < doomed.Count;)
-				if (doomed[i].at <= Time.t + 1e-9) { Object o = doomed[i].obj; doomed.RemoveAt(i); DestroyNow(o); i = 0; }
-				else i++;
+			while (doomed.Count > 0) { Object o = doomed[0]; doomed.RemoveAt(0); DestroyNow(o); }
 		}
 
 		public static void Reset()
@@ -81,7 +77,7 @@ namespace UnityEngine
 			doomed.Clear();
 			loading = false;
 			fixedAcc = 0;
-			Time.t = Time.real = 0;
+			Time.t = 0;
 			Time.deltaTime = Time.unscaledDeltaTime = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
@@ -175,11 +171,7 @@ namespace UnityEngine
 			catch (Exception ex) { Report(ex); }
 			if (!more || c.stopped || c.owner.destroyed)
 			{
-				c.done = true;
 				routines.Remove(c);
-				Coroutine w = c.waiter;
-				c.waiter = null;
-				if (w != null && !w.stopped && w.kind == 3) Advance(w);
 				return;
 			}
 			object y = c.routine.Current;
@@ -187,15 +179,12 @@ namespace UnityEngine
 			c.frame = Time.frameCount;
 			if (y is WaitForSeconds ws) { c.kind = 1; c.resumeAt = Time.t + ws.seconds; }
 			else if (y is WaitForEndOfFrame) c.kind = 2;
-			else if (y is IEnumerator inner) y = StartRoutine(c.owner, inner);
-			if (y is Coroutine child && !child.done) { c.kind = 3; child.waiter = c; }
 		}
 		static void RunRoutines(bool endOfFrame)
 		{
 			foreach (Coroutine c in routines.ToArray())
 			{
-				if (c.done) continue;
-				if (c.stopped || c.owner.destroyed) { c.done = true; routines.Remove(c); continue; }
+				if (c.stopped || c.owner.destroyed) { routines.Remove(c); continue; }
 				bool go = endOfFrame ? c.kind == 2
 					: c.frame < Time.frameCount && (c.kind == 0 || (c.kind == 1 && Time.t >= c.resumeAt - 1e-5));
 				if (go) Advance(c);
@@ -203,11 +192,11 @@ namespace UnityEngine
 		}
 
 		// ---- destroy ----
-		internal static void QueueDestroy(Object obj, float t)
+		internal static void QueueDestroy(Object obj)
 		{
 			if (!obj) return;
-			if (t <= 0) obj.dying = true;
-			doomed.Add((obj, Time.t + t));
+			obj.dying = true;
+			doomed.Add(obj);
 		}
 		internal static void DestroyNow(Object obj)
 		{
@@ -250,15 +239,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion rotation)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src == null)
-			{
-				Object o = original is Material mat ? new Material(mat) : original.CloneBare();
-				o.id = Object.NewId();
-				o.destroyed = o.dying = false;
-				o.name = original.name + "(Clone)";
-				return o;
-			}
+			GameObject src = (GameObject)original;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(src.transform, null, map);
 			root.name = src.name + "(Clone)";
@@ -272,7 +253,7 @@ namespace UnityEngine
 			var sub = new List<GameObject>();
 			Subtree(root, sub);
 			foreach (GameObject o in sub) if (o.activeInHierarchy) Activated(o);
-			return (Object)map[original];
+			return root;
 		}
 		static GameObject CopyTree(Transform from, Transform parent, Dictionary<object, object> map)
 		{

@@ -28,8 +28,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, default);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
-		public static void Destroy(Object obj) => Destroy(obj, 0f);
-		public static void Destroy(Object obj, float t) => Engine.QueueDestroy(obj, t);
+		public static void Destroy(Object obj) => Engine.QueueDestroy(obj);
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (Component c in Engine.components)
@@ -43,7 +42,6 @@ namespace UnityEngine
 				if (!c.destroyed && type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) r.Add(c);
 			return r.ToArray();
 		}
-		internal Object CloneBare() => (Object)MemberwiseClone();
 	}
 
 	public sealed class GameObject : Object
@@ -54,7 +52,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -63,10 +60,6 @@ namespace UnityEngine
 			comps.Add(tr);
 			Engine.objects.Add(this);
 			Engine.components.Add(tr);
-		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public Transform transform => tr;
@@ -77,21 +70,9 @@ namespace UnityEngine
 		{
 			if (value != self) Engine.ChangeActive(this, () => self = value);
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		public static GameObject Find(string name)
 		{
-			if (name.Contains('/'))
-			{
-				string[] parts = name.TrimStart('/').Split('/', 2);
-				foreach (GameObject g in Engine.objects)
-					if (!g.destroyed && g.tr.parentT == null && g.name == parts[0] && g.activeInHierarchy)
-					{
-						Transform t = g.tr.Find(parts[1]);
-						if (t != null && t.go.activeInHierarchy) return t.go;
-					}
-				return null;
-			}
 			foreach (GameObject g in Engine.objects)
 				if (!g.destroyed && g.name == name && g.activeInHierarchy) return g;
 			return null;
@@ -130,11 +111,6 @@ namespace UnityEngine
 			foreach (Component c in g.comps) if (c is T t) r.Add(t);
 			foreach (Transform ch in g.tr.children) Collect(ch.go, r, all);
 		}
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default;
-		}
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
@@ -163,7 +139,6 @@ namespace UnityEngine
 		public GUITexture guiTexture => GetComponent<GUITexture>();
 		public Animation animation => GetComponent<Animation>();
 		public Camera camera => GetComponent<Camera>();
-		public Collider collider => GetComponent<Collider>();
 	}
 
 	public class Component : Object
@@ -173,12 +148,8 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
-		public string tag { get => go.tag; set => go.tag = value; }
 		public bool CompareTag(string t) => go.tag == t;
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 
 		public Renderer renderer => go.renderer;
@@ -187,7 +158,6 @@ namespace UnityEngine
 		public GUITexture guiTexture => go.guiTexture;
 		public Animation animation => go.animation;
 		public Camera camera => go.camera;
-		public Collider collider => go.collider;
 
 		// Copies the engine-side state for Instantiate; remap points references into the copy.
 		internal virtual void CopyFrom(Component src, Func<object, object> remap) { }
@@ -233,9 +203,8 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal Coroutine waiter;
-		internal bool stopped, done;
-		internal int kind, frame; // kind: 0 next frame, 1 seconds, 2 end of frame, 3 another coroutine
+		internal bool stopped;
+		internal int kind, frame; // kind: 0 next frame, 1 seconds, 2 end of frame
 		internal double resumeAt;
 	}
 	public sealed class WaitForSeconds : YieldInstruction
@@ -245,7 +214,7 @@ namespace UnityEngine
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -264,10 +233,8 @@ namespace UnityEngine
 			set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
 		public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
@@ -296,8 +263,6 @@ namespace UnityEngine
 
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -329,7 +294,6 @@ namespace UnityEngine
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
-		public void LookAt(Transform target) { if (target != null) LookAt(target.position); }
 		// Unity 4's obsolete form: about a world axis through this object's position, angle in radians.
 		public void RotateAround(Vector3 axis, float angle) => rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation;
 	}
@@ -344,8 +308,4 @@ namespace UnityEngine
 		internal Type[] types;
 		public RequireComponent(params Type[] types) { this.types = types; }
 	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 }

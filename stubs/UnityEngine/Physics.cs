@@ -6,27 +6,7 @@ namespace UnityEngine
 {
 	public abstract class Collider : Component
 	{
-		public bool enabled = true;
-		public bool isTrigger;
 		public abstract Bounds bounds { get; }
-		internal Rigidbody body
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Rigidbody rb = t.gameObject.GetComponent<Rigidbody>();
-					if (rb != null) return rb;
-				}
-				return null;
-			}
-		}
-		internal override void CopyFrom(Component src, Func<object, object> remap)
-		{
-			var c = (Collider)src;
-			enabled = c.enabled;
-			isTrigger = c.isTrigger;
-		}
 	}
 
 	public class BoxCollider : Collider
@@ -42,7 +22,6 @@ namespace UnityEngine
 		}
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
-			base.CopyFrom(src, remap);
 			center = ((BoxCollider)src).center;
 			size = ((BoxCollider)src).size;
 		}
@@ -50,8 +29,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag;
+		public Vector3 velocity;
+		public float mass = 1;
 		public bool useGravity = true, isKinematic;
 		internal Vector3 force;
 		// Unity's ForceMode.Force: applied at the next physics step as force / mass * dt.
@@ -59,23 +38,18 @@ namespace UnityEngine
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			var r = (Rigidbody)src;
-			mass = r.mass; drag = r.drag; useGravity = r.useGravity; isKinematic = r.isKinematic;
+			mass = r.mass; useGravity = r.useGravity; isKinematic = r.isKinematic;
 		}
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; internal set; }
-		public Vector3 normal { get; internal set; }
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject { get; internal set; }
-		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody { get; internal set; }
-		public Transform transform => gameObject?.transform;
-		public Vector3 relativeVelocity { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
@@ -84,8 +58,6 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.body : null;
 	}
 
 	public static class Physics
@@ -174,7 +146,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		class Pair { public Rigidbody rb; public Collider col; public Vector3 normal, vel; }
+		class Pair { public Rigidbody rb; public Collider col; public Vector3 normal; }
 
 		internal static void Simulate(float dt)
 		{
@@ -184,7 +156,7 @@ namespace UnityEngine
 			{
 				if (c.destroyed || !c.gameObject.activeInHierarchy || Dying(c)) continue;
 				if (c is Rigidbody rb && !rb.isKinematic) bodies.Add(rb);
-				else if (c is Collider col && col.enabled && !col.isTrigger) cols.Add(col);
+				else if (c is Collider col) cols.Add(col);
 			}
 			var pairs = new Dictionary<(int, int), Pair>();
 			foreach (Rigidbody rb in bodies)
@@ -192,7 +164,6 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.velocity += rb.force / rb.mass * dt;
 				rb.force = Vector3.zero;
-				if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
 				Vector3 d = rb.velocity * dt;
 				for (int pass = 0; pass < 3 && d.sqrMagnitude > 0; pass++)
 				{
@@ -206,7 +177,7 @@ namespace UnityEngine
 					if (hit == null) { rb.transform.position += d; break; }
 					rb.transform.position += d * best;
 					var key = Key(rb.gameObject, hit.gameObject);
-					if (!pairs.ContainsKey(key)) pairs[key] = new Pair { rb = rb, col = hit, normal = bestN, vel = rb.velocity };
+					if (!pairs.ContainsKey(key)) pairs[key] = new Pair { rb = rb, col = hit, normal = bestN };
 					float into = Vector3.Dot(rb.velocity, bestN);
 					if (into < 0) rb.velocity -= bestN * into;
 					d = d * (1 - best);
@@ -222,7 +193,7 @@ namespace UnityEngine
 					if (Under(c.transform, rb.transform)) continue;
 					Box o = Box.Of(c.bounds);
 					var key = Key(rb.gameObject, c.gameObject);
-					if (!pairs.ContainsKey(key) && Touch(box, o)) pairs[key] = new Pair { rb = rb, col = c, normal = Normal(box, o), vel = rb.velocity };
+					if (!pairs.ContainsKey(key) && Touch(box, o)) pairs[key] = new Pair { rb = rb, col = c, normal = Normal(box, o) };
 				}
 			}
 			foreach (var kv in pairs)
@@ -231,12 +202,8 @@ namespace UnityEngine
 				Pair p = kv.Value;
 				if (Dying(p.rb) || Dying(p.col)) continue;
 				Box a = BodyBox(p.rb, cols), o = Box.Of(p.col.bounds);
-				Rigidbody other = p.col.body;
-				Vector3 rel = p.vel - (other != null ? other.velocity : Vector3.zero);
-				Collider own = null;
-				foreach (Collider c in cols) if (Under(c.transform, p.rb.transform)) { own = c; break; }
-				Send(p.rb.gameObject, new Collision { gameObject = p.col.gameObject, collider = p.col, rigidbody = other, relativeVelocity = rel, contacts = Contact(a, o, p.normal) });
-				Send(p.col.gameObject, new Collision { gameObject = p.rb.gameObject, collider = own, rigidbody = p.rb, relativeVelocity = rel, contacts = Contact(o, a, -p.normal) });
+				Send(p.rb.gameObject, new Collision { gameObject = p.col.gameObject, contacts = Contact(a, o, p.normal) });
+				Send(p.col.gameObject, new Collision { gameObject = p.rb.gameObject, contacts = Contact(o, a, -p.normal) });
 			}
 			touching = new HashSet<(int, int)>(pairs.Keys);
 		}
@@ -249,7 +216,7 @@ namespace UnityEngine
 			if (n.x != 0) p.x = n.x > 0 ? o.max.x : o.min.x;
 			if (n.y != 0) p.y = n.y > 0 ? o.max.y : o.min.y;
 			if (n.z != 0) p.z = n.z > 0 ? o.max.z : o.min.z;
-			return new[] { new ContactPoint { point = p, normal = n } };
+			return new[] { new ContactPoint { point = p } };
 		}
 		static void Send(GameObject g, Collision col)
 		{
@@ -269,7 +236,7 @@ namespace UnityEngine
 			float best = maxDistance;
 			foreach (Component comp in Engine.components.ToArray())
 			{
-				if (!(comp is Collider c) || c.destroyed || !c.enabled || !c.gameObject.activeInHierarchy) continue;
+				if (!(comp is Collider c) || c.destroyed || !c.gameObject.activeInHierarchy) continue;
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
@@ -39,27 +39,26 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => button == 0 && pressed;
 		public static bool GetMouseButtonDown(int button) => button == 0 && pressed && !wasPressed;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !pressed && wasPressed;
-		public static bool GetKeyUp(KeyCode key) => key == KeyCode.Mouse0 ? GetMouseButtonUp(0) : up.Contains(key);
+		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+	public enum ScreenOrientation { Portrait }
 
 	public static class Screen
 	{
 		public static int width { get; set; } = 1080;
 		public static int height { get; set; } = 1920;
 		public static float dpi { get; set; } = 320;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+		public static ScreenOrientation orientation { get; } = ScreenOrientation.Portrait;
 		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { Android = 11 }
 
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static bool isPlaying => true;
+		public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
 		// Host side: set once Quit() has been called.
 		public static bool quitRequested;
 		public static void OpenURL(string url) => Console.Out.WriteLine("Application.OpenURL: " + url);
@@ -71,19 +70,19 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in one text file, a line per key: kind (i or s), tab, escaped key, tab, escaped value.
+	// Kept in one text file, a line per key: kind (i), tab, escaped key, tab, escaped value.
 	public static class PlayerPrefs
 	{
 		static string file = "PlayerPrefs.txt";
-		static Dictionary<string, object> data;
+		static Dictionary<string, int> data;
 		public static string path { get => file; set { file = value; data = null; } }
 
-		static Dictionary<string, object> Data
+		static Dictionary<string, int> Data
 		{
 			get
 			{
 				if (data != null) return data;
-				data = new Dictionary<string, object>();
+				data = new Dictionary<string, int>();
 				if (File.Exists(file))
 					foreach (string line in File.ReadAllLines(file))
 					{
@@ -91,7 +90,6 @@ namespace UnityEngine
 						if (p.Length != 3) continue;
 						string key = Unescape(p[1]), v = Unescape(p[2]);
 						if (p[0] == "i" && int.TryParse(v, out int i)) data[key] = i;
-						else if (p[0] == "s") data[key] = v;
 					}
 				return data;
 			}
@@ -110,14 +108,14 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out int i) ? i : defaultValue;
 		public static void SetInt(string key, int value) => Data[key] = value;
 		public static void DeleteAll() => Data.Clear();
 		public static void Save()
 		{
 			var b = new StringBuilder();
 			foreach (var kv in Data)
-				b.Append(kv.Value is int ? "i\t" : "s\t").Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.ToString())).Append('\n');
+				b.Append("i\t").Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.ToString())).Append('\n');
 			File.WriteAllText(file, b.ToString());
 		}
 	}
@@ -140,8 +138,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute;
-		public float volume = 1;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		static string Name(AudioClip c) => c != null ? c.name : "null";
 		public void Play()
@@ -160,7 +157,7 @@ namespace UnityEngine
 		{
 			base.CopyFrom(src, remap);
 			var a = (AudioSource)src;
-			clip = a.clip; loop = a.loop; mute = a.mute; volume = a.volume;
+			clip = a.clip; loop = a.loop;
 		}
 	}
 }

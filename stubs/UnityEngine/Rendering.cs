@@ -7,7 +7,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		internal static Camera cached;
-		public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float aspect => Screen.width / (float)Screen.height;
@@ -25,37 +25,35 @@ namespace UnityEngine
 			}
 		}
 
-		// Half-extents of the view at depth 1 (perspective) or in world units (orthographic).
+		// Half-extents of the view at depth 1.
 		Vector2 Half()
 		{
-			float h = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float h = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
 			return new Vector2(h * aspect, h);
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			Vector2 h = Half();
-			float k = orthographic ? 1 : v.z;
+			float k = v.z;
 			return new Vector3((v.x / (k * h.x) + 1) / 2 * Screen.width, (v.y / (k * h.y) + 1) / 2 * Screen.height, v.z);
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 s)
 		{
 			Vector2 h = Half();
-			float k = orthographic ? 1 : s.z;
+			float k = s.z;
 			Vector3 v = new Vector3((s.x / Screen.width * 2 - 1) * h.x * k, (s.y / Screen.height * 2 - 1) * h.y * k, s.z);
 			return transform.position + transform.rotation * v;
 		}
 		public Ray ScreenPointToRay(Vector3 s)
 		{
-			if (orthographic) return new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), transform.forward);
 			return new Ray(transform.position, ScreenToWorldPoint(new Vector3(s.x, s.y, 1)) - transform.position);
 		}
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			base.CopyFrom(src, remap);
 			var c = (Camera)src;
-			fieldOfView = c.fieldOfView; nearClipPlane = c.nearClipPlane; farClipPlane = c.farClipPlane;
-			orthographicSize = c.orthographicSize; orthographic = c.orthographic; rect = c.rect;
+			fieldOfView = c.fieldOfView; orthographicSize = c.orthographicSize; orthographic = c.orthographic; rect = c.rect;
 		}
 	}
 
@@ -85,7 +83,6 @@ namespace UnityEngine
 		public Material[] materials
 		{
 			get { Own(); return (Material[])mats.Clone(); }
-			set { mats = (Material[])value.Clone(); own = true; }
 		}
 		public Bounds bounds
 		{
@@ -117,7 +114,7 @@ namespace UnityEngine
 			colors = new Dictionary<string, Color>(source.colors);
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+		public Color color { set => SetColor("_Color", value); }
 		public Color GetColor(string prop) => colors.TryGetValue(prop, out Color c) ? c : Color.white;
 		public void SetColor(string prop, Color c) => colors[prop] = c;
 		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
@@ -130,14 +127,12 @@ namespace UnityEngine
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
 	}
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3, ARGB32 = 5 }
 	public class Texture2D : Texture
 	{
-		public TextureFormat format { get; }
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
-			this.width = width; this.height = height; this.format = format;
+			this.width = width; this.height = height;
 		}
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
@@ -151,12 +146,10 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public TextAnchor anchor;
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			var t = (TextMesh)src;
-			text = t.text; color = t.color; fontSize = t.fontSize; anchor = t.anchor;
+			text = t.text; color = t.color;
 		}
 	}
 
@@ -167,32 +160,27 @@ namespace UnityEngine
 		public int fontSize;
 		public Vector2 pixelOffset;
 		public Color color = Color.white;
-		public Font font;
-		public TextAnchor anchor;
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			base.CopyFrom(src, remap);
 			var t = (GUIText)src;
-			text = t.text; fontSize = t.fontSize; pixelOffset = t.pixelOffset; color = t.color; font = t.font; anchor = t.anchor;
+			text = t.text; fontSize = t.fontSize; pixelOffset = t.pixelOffset; color = t.color;
 		}
 	}
 	public class GUITexture : GUIElement
 	{
 		public Rect pixelInset;
-		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			base.CopyFrom(src, remap);
 			var t = (GUITexture)src;
-			pixelInset = t.pixelInset; texture = t.texture; color = t.color;
+			pixelInset = t.pixelInset;
 		}
 	}
 
 	public static class GUI
 	{
 		public static bool enabled = true;
-		public static Color color = Color.white;
 	}
 	public class GUIStyleState { public Color textColor = Color.black; }
 	public class GUIStyle
@@ -200,37 +188,30 @@ namespace UnityEngine
 		public Font font;
 		public int fontSize;
 		public TextAnchor alignment;
-		public FontStyle fontStyle;
 		public GUIStyleState normal = new GUIStyleState();
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Loop = 2, ClampForever = 8 }
 	public class AnimationClip : Object { }
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1, time;
-		public WrapMode wrapMode;
 	}
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		string playing;
 		public WrapMode wrapMode;
 		public AnimationClip clip;
-		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing == name;
 		public AnimationState this[string name]
 		{
 			get
 			{
-				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name, wrapMode = wrapMode };
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
 				return s;
 			}
 		}
 		public bool Play() => clip != null && Play(clip.name);
-		public bool Play(string name) { playing = name; return true; }
-		public void Stop() { playing = null; }
+		public bool Play(string name) => true;
 		internal override void CopyFrom(Component src, Func<object, object> remap)
 		{
 			base.CopyFrom(src, remap);
