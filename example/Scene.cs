@@ -88,7 +88,9 @@ public static class Scene
 		GameObject holder = new GameObject("Prefabs");
 		holder.SetActive(false);
 		prefabs = holder.transform;
+		// The game camera behind the bat, looking down at the pitch.
 		GameObject cam = Obj("Main Camera", new Vector3(0, 3, -15), null, "MainCamera");
+		cam.transform.rotation = Quaternion.Euler(5, 0, 0);
 		cam.AddComponent<Camera>();
 	}
 
@@ -128,15 +130,18 @@ public static class Scene
 		bombBall.Sample_Time = GuiText("BombTime", Color.red);
 		bombBall.Sample_Time.AddComponent<Time_Translate>();
 
-		// Boards: three kinds that score and a penalty board, each with its "point".
+		// Boards: three kinds that score and a penalty board, each with its "point"; wide enough that
+		// a six swiped at a penalty board (aimed at its column's edge) reaches it.
 		GameObject[] boards = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			boards[i] = Box(i == 3 ? "PenaltyBoard" : "Board" + i, Vector3.zero, new Vector3(16, 10, 1), prefabs);
+			boards[i] = Box(i == 3 ? "PenaltyBoard" : "Board" + i, Vector3.zero, new Vector3(36, 20, 1), prefabs);
 			boards[i].AddComponent<TargetScript>().negativetime = i == 3;
 			Obj("point", Vector3.zero, boards[i].transform);
 		}
-		GameObject airship = Box("Airship", Vector3.zero, new Vector3(24, 10, 10), prefabs);
+		// At scale 90, as Moving_Target_Script sets it after an explosion; its box is 24 x 10 x 10.
+		GameObject airship = Box("Airship", Vector3.zero, new Vector3(90, 90, 90), prefabs);
+		airship.GetComponent<BoxCollider>().size = new Vector3(24, 10, 10) / 90;
 		Obj("point", Vector3.zero, airship.transform);
 		Moving_Target_Script flight = airship.AddComponent<Moving_Target_Script>();
 		airship.renderer.enabled = false;
@@ -152,8 +157,9 @@ public static class Scene
 		Box("Pitch", new Vector3(0, -4.4f, 40), new Vector3(30, 1, 200), null, "ground");
 		Box("OtherGround", new Vector3(0, -4, 300), new Vector3(1000, 1, 320));
 		Box("Stadium", new Vector3(0, 100, 600), new Vector3(2000, 400, 10));
-		// Two rows of target points: each board stands in one of the three screen columns.
-		Vector3[] points = { new Vector3(-40, 25, 150), new Vector3(0, 25, 150), new Vector3(40, 25, 150), new Vector3(-50, 32, 200), new Vector3(0, 32, 200), new Vector3(50, 32, 200) };
+		// Two rows of target points on the screen row that the aim takes (TestDirection): each board
+		// stands in one of the three screen columns.
+		Vector3[] points = { new Vector3(-50, 10.5f, 150), new Vector3(0, 10.5f, 150), new Vector3(50, 10.5f, 150), new Vector3(-64, 11.6f, 175), new Vector3(0, 11.6f, 175), new Vector3(64, 11.6f, 175) };
 		for (int i = 0; i < points.Length; i++)
 		{
 			Obj("target" + i, points[i], null, "target_points").AddComponent<Target_Identity>().targetnumber = i;
@@ -177,7 +183,8 @@ public static class Scene
 		GameObject batsman = Box("Batsman", new Vector3(0, 0, -2), new Vector3(1, 2, 1), null, null, false);
 		Animation batsmanAnimation = batsman.AddComponent<Animation>();
 		GameObject menuCamera = Obj("MenuCamera", cam.position);
-		menuCamera.transform.rotation = Quaternion.Euler(0, 150, 0);
+		// Turned aside from the game camera; Move_Camera's turns end within 3 degrees of either.
+		menuCamera.transform.rotation = Quaternion.Euler(0, 15, 0);
 		Move_Camera move = menuCamera.AddComponent<Move_Camera>();
 		move.Batsman = batsmanAnimation;
 		move.BatsMat = batsman.renderer.sharedMaterial;
@@ -193,8 +200,8 @@ public static class Scene
 		GameController controller = controllerObject.AddComponent<GameController>();
 		controllerObject.AddComponent<CameraShake>().camTransform = cam;
 		DifficultRamp ramp = controllerObject.AddComponent<DifficultRamp>();
-		ramp.targetRuns = new int[] { 0, 50, 100, 200, 100000 };
-		ramp.ballThrowTimes = new float[] { 2, 2, 2, 2, 2 };
+		ramp.targetRuns = new int[] { 0, 40, 80, 120, 100000 };
+		ramp.ballThrowTimes = new float[] { 2, 1.8f, 1.6f, 1.4f, 1.2f };
 		ramp.ballSpeed = new float[] { 130, 135, 140, 145, 150 };
 		ramp.fakeBallRange = new string[] { "3/6", "3/5", "2/5", "2/4", "1/3" };
 		ramp.negativeSignsFreq = new string[] { "1/4", "1/4", "2/5", "2/4", "2/4" };

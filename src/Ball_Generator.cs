@@ -45,7 +45,7 @@ public class Ball_Generator : MonoBehaviour {
 		increased=false;
 		increased_zepplin=false;
 		bowlAnim=false;
-		generatetimer=Random.Range(2.0F,2.2F);
+		generatetimer=Random.Range(generateTimerOriginal,generateTimerOriginal+0.2F);
 		Bowler.animation.Play();
 		// Speed -1 with time 0 holds the bowler at the start of Bowl_Slow until Update plays it
 		// forward at 0.9.
@@ -152,8 +152,8 @@ public class Ball_Generator : MonoBehaviour {
 			increased=false;
 			increased_zepplin=false;
 			bowlAnim=false;
-			// Next gap is 2.0-2.2 s, same as resetBowlAnim.
-			generatetimer=Random.Range(2.0F,2.2F);
+			// Next gap is the tier's throw time plus up to 0.2 s, same as resetBowlAnim.
+			generatetimer=Random.Range(generateTimerOriginal,generateTimerOriginal+0.2F);
 			startpoint=false;
 		}
 	}

@@ -97,9 +97,12 @@ public class GameController : MonoBehaviour
 		EndSession = false;
 		Time.timeScale = 1;
 		ClearBalls();
-		targetSystem.reset();
-		targetSystem.enabled = true;
+		// The first tier's airship range is set before the target system draws from it, and its
+		// boards are queued again once the target system has cleared them.
 		GetComponent<DifficultRamp>().reset();
+		targetSystem.reset();
+		GetComponent<DifficultRamp>().reset();
+		targetSystem.enabled = true;
 		ballGenerator.reset();
 		if (!MainController.Instance.isTutorialComplete())
 		{

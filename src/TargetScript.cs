@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A board at a target point. A penalty board (negativetime) goes after dieLimit balls; a shot
-/// board bursts and goes. Either way its point is left free and a new board is due.
+/// A board at a target point. A penalty board (negativetime) takes time from a ball that hits it
+/// and goes after dieLimit balls; a shot board bursts and goes. Either way its point is left free
+/// and a new board is due.
 /// </summary>
 public class TargetScript : MonoBehaviour
 {
@@ -19,6 +20,19 @@ public class TargetScript : MonoBehaviour
 		if (die || (negativetime && dieCounter >= dieLimit))
 		{
 			Die();
+		}
+	}
+
+	/// <summary>
+	/// A struck ball that hits a penalty board takes the bonus seconds and is spent there, as one
+	/// that hits the airship.
+	/// </summary>
+	void OnCollisionEnter(Collision collide)
+	{
+		if (negativetime && collide.gameObject.tag == "ball" && collide.gameObject.GetComponent<Ball_Movement>().oncehit)
+		{
+			Destroy(collide.gameObject);
+			GameController.Instance.UpdateTime(false, transform.Find("point").position);
 		}
 	}
 

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of jobs.md, played as the example plays it.
+/// One test for each job the game does, played as the example plays it.
 /// </summary>
 public class JobTests : Play
 {
@@ -29,21 +29,20 @@ public class JobTests : Play
 		Run("tap PlayNow");
 		Assert.Equal(GAMESTATE.GAMECOUNTDOWN, State);
 		Assert.Equal("3", Text("CountDown"));
-		Assert.True(Game.MainMenuCamera.GetComponent<Move_Camera>().move);
+		Move_Camera turn = Game.MainMenuCamera.GetComponent<Move_Camera>();
+		Assert.True(turn.move);
 		Run("wait 3");
 		Assert.Equal(GAMESTATE.GAMEPLAY, State);
-		Ball(99);
-		float bowled = Time.time;
 		Assert.Equal(6, Hit(40));
 		Assert.Equal("Wow!", Text("FXText"));
 		Assert.Equal("6", Text("Score"));
 		Assert.True(Game.batController.bat.batMesh.enabled);
 		Assert.Equal(0.75f, Game.scoreAnimation.renderer.material.mainTextureOffset.y);
-		Ball(99);
-		Assert.InRange(Time.time - bowled, 2f, 2.25f);
 		Ball(50);
 		Assert.Equal(Game.batController.getCurrentBall().transform.position.z, GameObject.Find("Shadow").transform.position.z);
 		Assert.Equal(((int)Game.Total_Time).ToString(), Text("TimeLeft"));
+		Assert.True(!turn.enabled && !Shown("Batsman"));
+		Assert.InRange(Turned(Camera.main.transform.rotation, turn.transform.rotation), 0, 3);
 		Run("wait 60");
 		Assert.Equal(GAMESTATE.GAMEEND, State);
 		Assert.True(Shown("FinishMenu") && !Shown("InGameHUD"));
@@ -105,10 +104,11 @@ public class JobTests : Play
 		Assert.True(board == null);
 		Assert.Equal(3, boards.Count);
 		Ball(40);
-		Vector3 toPenalty = penalty.transform.Find("point").position - Game.batController.getCurrentBall().transform.position;
+		float clock = Clock;
 		Assert.Equal(6, Swing(Aim(0)));
-		Assert.InRange(Vector3.Angle(Game.batController.mydirection, toPenalty), 0, 10);
-		Assert.True(penalty.canDestroy);
+		Run("wait 0.5");
+		Assert.InRange(Clock - clock, -5.01f, -4.99f);
+		Assert.Equal("-5s", Text("TimeBonus(Clone)"));
 		Ball(99);
 		Assert.True(penalty == null);
 		Assert.Contains(boards, b => b.GetComponent<TargetScript>().negativetime);
@@ -130,22 +130,22 @@ public class JobTests : Play
 		Assert.Equal(0, Swing(Aim(Column(ship.transform.position))));
 		Assert.Equal("Bullseye!", Text("FXText"));
 		Until(() => !ship.renderer.enabled);
-		Assert.True(Shown("Explosion(Clone)") && Game.targetSystem.bgTint.activeSelf);
+		Assert.True(Shown("Explosion(Clone)") && Game.targetSystem.bgTint.renderer.enabled);
 		Assert.True(Game.GetComponent<CameraShake>().shake > 0);
 		Assert.Equal("+5s", Text("TimeBonus(Clone)"));
 		Assert.InRange(Clock - clock, 4.99f, 5.01f);
 		Until(() => Score > score);
 		Assert.Equal(score + 2, Score);
-		StartInnings();
+		// The next flight: sixes swiped away from it pass it by, and it sleeps at the end of its route.
 		ship = Airship();
 		clock = Clock;
 		while (ship.renderer.enabled)
 		{
-			Assert.Equal(GameObject.Find("movingtarget" + (ship.counter - 1)).transform.position, ship.nextPosition);
-			Assert.Equal(1, Hit(95));
+			Assert.Equal(6, Hit(40, Aim(Column(ship.transform.position) == 0 ? 2 : 0)));
+			Assert.True(!ship.renderer.enabled || GameObject.Find("movingtarget" + (ship.counter - 1)).transform.position == ship.nextPosition);
 		}
 		Assert.Equal(new Vector3(2000, 2000, 2000), ship.transform.position);
-		Assert.Equal(clock, Clock, 2);
+		Assert.False(Shown("Explosion(Clone)"));
 	}
 
 	/// <summary>Hits sixes until the airship flies.</summary>
@@ -160,23 +160,44 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void PassingFiftyRunsBowlsFaster()
+	public void PassingFortyRunsBowlsFasterAndSooner()
 	{
 		StartInnings();
 		Assert.Equal(61, Ball(99).rigidbody.velocity.magnitude, 1);
-		while (Score < 50)
+		Assert.InRange(Gap(), 2f, 2.25f);
+		while (Score < 40)
 		{
 			Hit(40);
 		}
 		Assert.Equal(66, Ball(99).rigidbody.velocity.magnitude, 1);
-		Assert.Equal(5, Game.ballGenerator.heigherBombLimit);
+		Assert.InRange(Gap(), 1.8f, 2.05f);
+		Run("tap PauseButton", "tap RestartGame", "wait 3");
+		Assert.InRange(Gap(), 2f, 2.25f);
+	}
+
+	/// <summary>The angle between where two rotations look.</summary>
+	static float Turned(Quaternion a, Quaternion b)
+	{
+		return Vector3.Angle(a * Vector3.forward, b * Vector3.forward);
+	}
+
+	/// <summary>The time from one ball's release to the next one's.</summary>
+	float Gap()
+	{
+		Ball(99);
+		float bowled = Time.time;
+		Hit(40);
+		Ball(99);
+		return Time.time - bowled;
 	}
 
 	[Fact]
 	public void PauseStopsTheGameResumeGoesOnRestartBeginsAgainAndExitGoesToTheMenu()
 	{
-		StartInnings();
-		Run("tap PauseButton");
+		Start(true);
+		Move_Camera turn = Game.MainMenuCamera.GetComponent<Move_Camera>();
+		Quaternion lobby = turn.transform.rotation;
+		Run("tap PlayNow", "wait 3", "tap PauseButton");
 		Assert.Equal(GAMESTATE.GAMEPAUSED, State);
 		Assert.True(Shown("PauseMenu") && !Shown("PauseButton"));
 		float time = Game.Total_Time;
@@ -194,6 +215,9 @@ public class JobTests : Play
 		Run("tap PauseButton", "tap ExitBg");
 		Assert.Equal(GAMESTATE.NONE, State);
 		Assert.True(Shown("MainMenu") && !Shown("InGameHUD") && !Shown("PauseMenu"));
+		Run("wait 6");
+		Assert.True(!turn.unmove && Shown("Batsman"));
+		Assert.InRange(Turned(lobby, turn.transform.rotation), 0, 3);
 	}
 
 	[Fact]
@@ -217,6 +241,7 @@ public class JobTests : Play
 			Hit(95);
 		}
 		PlayToTheEnd();
+		Run("wait 0.1");
 		Assert.Equal(new[] { "New Best Score!", "20", "20", "2" }, new[] { Text("Congrats"), Text("FinishScore"), Text("FinishBest"), Text("XpGain") });
 		Assert.True(Shown("ShareButton") && Shown("ExitBg") && !Shown("RestartGame"));
 		Assert.Equal(20, Saved("Best Score"));
@@ -245,8 +270,16 @@ public class JobTests : Play
 		Assert.DoesNotContain("Handheld.Vibrate", said);
 		Assert.Equal(new[] { "OFF", "OFF", "OFF" }, Switches());
 		Assert.Equal(new[] { 0, 0, 0 }, new[] { Saved("Music"), Saved("Sound"), Saved("Vibration") });
+		Run("tap SettingsClose");
+		Assert.False(Shown("SettingsMenu"));
+		Run("tap SettingsLobby");
+		Assert.True(Shown("SettingsMenu"));
 		Run("tap SettingsClose", "tap PlayNow", "wait 3", "tap PauseButton", "tap SettingsGame", "tap GameSoundBg");
 		Assert.Contains("AudioSource.Play: gameMusic", Said());
+		Run("tap SettingsClose");
+		Assert.True(!Shown("SettingsMenu") && Shown("PauseMenu"));
+		Run("tap SettingsGame");
+		Assert.True(Shown("SettingsMenu"));
 	}
 
 	static string[] Switches()
@@ -289,6 +322,8 @@ public class JobTests : Play
 		Run("tap PlayNow");
 		Assert.Equal(GAMESTATE.GAMETUTORIAL, State);
 		Assert.True(Shown("SwipeHint"));
+		Run("ball 0", "wait 0.5");
+		Assert.Equal("Miss!", Text("FXText"));
 		foreach (string point in new[] { "target1", "target2", "target3" })
 		{
 			Ball(50);
@@ -350,7 +385,7 @@ public class JobTests : Play
 		Assert.Equal(0.5f, Width("Banner"), 2);
 		Assert.InRange(Width("Badge"), 0.01f, 0.05f);
 		Camera view = GameObject.Find("ViewportCamera").camera;
-		Assert.Equal(new Rect(100 / 1080f, 0.5f, 440 / 1080f, 760 / 1920f).ToString(), view.rect.ToString());
+		Assert.Equal(Numbers(new Rect(100 / 1080f, 0.5f, 440 / 1080f, 760 / 1920f)), Numbers(view.rect));
 		Assert.Equal(view.rect.height, view.orthographicSize);
 		// Each bar is put on its edge and keeps its place along it (the scene lays them at these
 		// points).
@@ -372,6 +407,11 @@ public class JobTests : Play
 		return Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y);
 	}
 
+	static float[] Numbers(Rect r)
+	{
+		return new[] { r.x, r.y, r.width, r.height }.Select(n => (float)Math.Round(n, 4)).ToArray();
+	}
+
 	static float Width(string name)
 	{
 		return PreviewScreenUtil.getObjectBounds(GameObject.Find(name)).width / Screen.width;
@@ -383,7 +423,7 @@ public class JobTests : Play
 		Start(true, 1, true);
 		Assert.Equal("320", Text("Dpi"));
 		GUIText coins = GameObject.Find("CoinCounter").guiText;
-		Assert.Equal(new Rect(540 - 1080 / 3.5f, 864, 1080 / 13, 1080 / 13).ToString(), coins.guiTexture.pixelInset.ToString());
+		Assert.Equal(Numbers(new Rect(540 - 1080 / 3.5f, 864, 1080 / 13, 1080 / 13)), Numbers(coins.guiTexture.pixelInset));
 		Run("tap AddCoins");
 		Assert.Equal("17", coins.text);
 		Run("tap SpendCoins");

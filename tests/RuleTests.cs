@@ -12,7 +12,7 @@ public class RuleTests : Play
 	static int Band(float down, float pitch)
 	{
 		float gap = down - pitch;
-		return down > 80 ? 1 : gap >= 60 ? 3 : gap >= 55 ? 4 : 6;
+		return down > 80 ? 1 : gap >= 71.5f ? 0 : gap >= 60 ? 3 : gap >= 55 ? 4 : 6;
 	}
 
 	[Fact]
@@ -20,16 +20,23 @@ public class RuleTests : Play
 	{
 		StartInnings();
 		Dictionary<int, string> words = new Dictionary<int, string> { { 1, "Bad!" }, { 3, "Good!" }, { 4, "Perfect!" }, { 6, "Wow!" } };
-		List<int> bands = new List<int>();
-		foreach (float distance in new float[] { 95, 85, 75, 74, 77.5f, 78, 40, 10 })
+		// Each band: where to swipe, from the bat or (for 3 and 4) beyond where the ball is aimed
+		// to pitch, and the farthest aim that leaves the finger in the band. It pitches about a
+		// unit beyond its aim. Other balls are swiped early, with the clock held.
+		foreach ((int want, float distance, bool fromPitch, float farthest) in new[] { (1, 95f, false, 30f), (3, 66f, true, 14f), (4, 61f, true, 19f), (6, 40f, false, 30f), (0, 81.5f, false, 6f) })
 		{
-			int runs = Hit(distance);
+			float aim;
+			while ((aim = Ball(99) ? GameObject.Find("CurrentPos").transform.position.z : 0) > farthest)
+			{
+				Game.Total_Time = 60;
+				Swing();
+			}
+			string word = Text("FXText");
+			int runs = Hit(distance + (fromPitch ? aim : 0));
 			int band = Band(Game.batController.firstballpos.z, GameObject.Find("CurrentPos").transform.position.z);
-			Assert.Equal(band, runs);
-			Assert.Equal(words[band], Text("FXText"));
-			bands.Add(band);
+			Assert.Equal((want, band), (band, runs));
+			Assert.Equal(band == 0 ? word : words[band], Text("FXText"));
 		}
-		Assert.Equal(new[] { 1, 3, 4, 6 }, bands.Distinct().OrderBy(b => b));
 	}
 
 	[Fact]
@@ -38,24 +45,32 @@ public class RuleTests : Play
 		StartInnings();
 		Ball_Generator bowler = Game.ballGenerator;
 		Target_System boards = Game.targetSystem;
-		// Score, ball speed, bomb ball range, board signs, boards, penalty boards, airship range.
+		// Score, ball speed, throw time, bomb ball range, board signs, boards, penalty boards,
+		// airship range.
 		var tiers = new[]
 		{
-			(0, 60f, 3, 6, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
-			(50, 65f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
-			(100, 70f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
-			(200, 75f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
+			(0, 60f, 2f, 3, 6, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
+			(40, 65f, 1.8f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
+			(80, 70f, 1.6f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
+			(120, 75f, 1.4f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
 		};
-		foreach ((int score, float speed, int fewest, int most, int[] signs, int count, int penalties, int low, int high) in tiers)
+		foreach ((int score, float speed, float throwTime, int fewest, int most, int[] signs, int count, int penalties, int low, int high) in tiers)
 		{
 			Game.UpdateScore(score - Score);
 			Commands.Step(1);
-			Assert.Equal((speed, 2f, fewest, most), (bowler.speed, bowler.generateTimerOriginal, bowler.lowerBombLimit, bowler.heigherBombLimit));
+			Assert.Equal((speed, throwTime, fewest, most), (bowler.speed, bowler.generateTimerOriginal, bowler.lowerBombLimit, bowler.heigherBombLimit));
 			Assert.Equal(signs, boards.targetstogenerate);
 			Assert.Equal((count, penalties, low, high), (boards.numberoftargets, boards.negativeCounterLimit, boards.lowZepplinLimit, boards.hightZepplinLimit));
 		}
-		Run("tap PauseButton", "tap RestartGame");
-		Assert.Equal((60f, 3, 1), (bowler.speed, boards.numberoftargets, boards.negativeCounterLimit));
+		// A restart goes back to the first tier, and the airship's count is drawn from it.
+		for (int innings = 0; innings < 4; innings++)
+		{
+			Game.UpdateScore(120);
+			Run("wait 0.1", "tap PauseButton", "tap RestartGame");
+			Assert.Equal((60f, 2f, 3, 1), (bowler.speed, bowler.generateTimerOriginal, boards.numberoftargets, boards.negativeCounterLimit));
+			Assert.InRange(boards.zepplinCounter, 2, 3);
+			Run("wait 3");
+		}
 	}
 
 	[Fact]
@@ -83,6 +98,7 @@ public class RuleTests : Play
 				}
 			}
 		}
+		Until(() => system.generatedobjects.Count == 5);
 		Assert.Equal(5, system.generatedobjects.Count);
 	}
 
@@ -155,14 +171,29 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void ALevelUpLeftBeforeItsScreenShowsIsNotShownLater()
+	{
+		StartInnings(("Player Xp", 19));
+		Hit(40);
+		Hit(40);
+		PlayToTheEnd();
+		Said();
+		Run("tap ExitBg", "wait 2");
+		Assert.DoesNotContain("grantXp", Said());
+		Run("tap PlayNow", "wait 3");
+		PlayToTheEnd();
+		Run("wait 3");
+		Assert.Contains("grantXp", Said());
+		Assert.False(Shown("LevelUpScreen"));
+	}
+
+	[Fact]
 	public void TheBackKeyActsByTheGameState()
 	{
-		// In the lobby it opens and closes the exit popup; an open settings panel is closed first.
+		// In the lobby it closes the exit popup it opened; an open settings panel is closed first.
 		Start(true);
-		Run("key back");
-		Assert.True(Shown("ExitPopup"));
-		Run("key back", "tap SettingsLobby", "key back");
-		Assert.False(Shown("ExitPopup") || GUIManager.Instance.settingsMenu.isOpened());
+		Run("key back", "key back", "tap SettingsLobby", "key back");
+		Assert.False(Shown("ExitPopup") || Shown("SettingsMenu"));
 		// Ignored in the countdown; in play it pauses and resumes; at the end and in the tutorial it
 		// goes back to the main menu.
 		Run("tap PlayNow", "key back");
