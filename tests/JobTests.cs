@@ -164,15 +164,15 @@ public class JobTests : Play
 	{
 		StartInnings();
 		Assert.Equal(61, Ball(99).rigidbody.velocity.magnitude, 1);
-		Assert.InRange(Gap(), 2f, 2.25f);
+		Assert.InRange(Gap(), 1.98f, 2.22f);
 		while (Score < 40)
 		{
 			Hit(40);
 		}
 		Assert.Equal(66, Ball(99).rigidbody.velocity.magnitude, 1);
-		Assert.InRange(Gap(), 1.8f, 2.05f);
+		Assert.InRange(Gap(), 1.78f, 2f);
 		Run("tap PauseButton", "tap RestartGame", "wait 3");
-		Assert.InRange(Gap(), 2f, 2.25f);
+		Assert.InRange(Gap(), 1.98f, 2.22f);
 	}
 
 	/// <summary>The angle between where two rotations look.</summary>
@@ -181,14 +181,19 @@ public class JobTests : Play
 		return Vector3.Angle(a * Vector3.forward, b * Vector3.forward);
 	}
 
-	/// <summary>The time from one ball's release to the next one's.</summary>
+	/// <summary>The time from one ball's release to the next one's (struck for one run, so no
+	/// airship hit delays it).</summary>
 	float Gap()
 	{
-		Ball(99);
-		float bowled = Time.time;
-		Hit(40);
-		Ball(99);
-		return Time.time - bowled;
+		float bowled = 0;
+		for (int release = 0; release < 2; release++)
+		{
+			List<GameObject> seen = Game.ballGenerator.currentballs.ToList();
+			Until(() => Game.ballGenerator.currentballs.Except(seen).Any());
+			bowled = Time.time - bowled;
+			Hit(95);
+		}
+		return bowled;
 	}
 
 	[Fact]
