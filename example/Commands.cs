@@ -219,6 +219,10 @@ public class Commands
 				things.Add("airship on its route, waypoint " + m.counter);
 			}
 		}
+		foreach (Move_Camera m in Object.FindObjectsOfType(typeof(Move_Camera)))
+		{
+			things.Add(string.Format("menu camera turned {0:0} degrees{1}, batsman {2}", m.transform.rotation.eulerAngles.y, m.move || m.unmove ? " (turning)" : "", GameObject.Find("Batsman") != null ? "in" : "off"));
+		}
 		if (things.Count > 0)
 		{
 			lines.Add("field: " + string.Join(", ", things));
