@@ -101,8 +101,8 @@ public class GameController : MonoBehaviour
 		// boards are queued again once the target system has cleared them.
 		GetComponent<DifficultRamp>().reset();
 		targetSystem.reset();
-		GetComponent<DifficultRamp>().reset();
 		targetSystem.enabled = true;
+		GetComponent<DifficultRamp>().reset();
 		ballGenerator.reset();
 		if (!MainController.Instance.isTutorialComplete())
 		{
