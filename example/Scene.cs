@@ -201,7 +201,7 @@ public static class Scene
 		controllerObject.AddComponent<CameraShake>().camTransform = cam;
 		DifficultRamp ramp = controllerObject.AddComponent<DifficultRamp>();
 		ramp.targetRuns = new int[] { 0, 40, 80, 120, 100000 };
-		ramp.ballThrowTimes = new float[] { 2, 1.8f, 1.6f, 1.4f, 1.2f };
+		ramp.ballThrowTimes = new float[] { 2, 1.9f, 1.8f, 1.7f, 1.6f };
 		ramp.ballSpeed = new float[] { 130, 135, 140, 145, 150 };
 		ramp.fakeBallRange = new string[] { "3/6", "3/5", "2/5", "2/4", "1/3" };
 		ramp.negativeSignsFreq = new string[] { "1/4", "1/4", "2/5", "2/4", "2/4" };

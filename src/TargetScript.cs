@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// A board at a target point. A penalty board (negativetime) takes time from a ball that hits it
-/// and goes after dieLimit balls; a shot board bursts and goes. Either way its point is left free
-/// and a new board is due.
+/// and goes after dieLimit balls; a shot board bursts and goes with the ball that shot it. Either
+/// way its point is left free and a new board is due.
 /// </summary>
 public class TargetScript : MonoBehaviour
 {
@@ -53,6 +53,7 @@ public class TargetScript : MonoBehaviour
 		canDestroy = false;
 		Instantiate(GameObject.Find("BallDirection").GetComponent<Target_System>().HitSuccess, transform.Find("point").position, Quaternion.identity);
 		yield return new WaitForSeconds(0.5f);
+		Destroy(ball);
 		Die();
 	}
 }

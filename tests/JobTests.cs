@@ -98,10 +98,11 @@ public class JobTests : Play
 		GameObject board = boards.Last(b => Column(b.transform.position) == 1);
 		TargetScript penalty = boards.Single(b => Column(b.transform.position) == 0).GetComponent<TargetScript>();
 		Assert.True(penalty.negativetime && !board.GetComponent<TargetScript>().negativetime);
-		Assert.Equal(6, Hit(40, Aim(1)));
+		Ball_Movement six = Ball(40);
+		Assert.Equal(6, Swing(Aim(1)));
 		Assert.True(Shown("HitSuccess(Clone)"));
 		Run("wait 0.6");
-		Assert.True(board == null);
+		Assert.True(board == null && six == null);
 		Assert.Equal(3, boards.Count);
 		Ball(40);
 		float clock = Clock;
@@ -170,7 +171,7 @@ public class JobTests : Play
 			Hit(40);
 		}
 		Assert.Equal(66, Ball(99).rigidbody.velocity.magnitude, 1);
-		Assert.InRange(Gap(), 1.78f, 2f);
+		Assert.InRange(Gap(), 1.88f, 2.12f);
 		Run("tap PauseButton", "tap RestartGame", "wait 3");
 		Assert.InRange(Gap(), 1.98f, 2.22f);
 	}

@@ -50,9 +50,9 @@ public class RuleTests : Play
 		var tiers = new[]
 		{
 			(0, 60f, 2f, 3, 6, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
-			(40, 65f, 1.8f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
-			(80, 70f, 1.6f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
-			(120, 75f, 1.4f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
+			(40, 65f, 1.9f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
+			(80, 70f, 1.8f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
+			(120, 75f, 1.7f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
 		};
 		foreach ((int score, float speed, float throwTime, int fewest, int most, int[] signs, int count, int penalties, int low, int high) in tiers)
 		{
@@ -71,6 +71,43 @@ public class RuleTests : Play
 			Assert.InRange(boards.zepplinCounter, 2, 3);
 			Run("wait 3");
 		}
+	}
+
+	[Fact]
+	public void ABallLetPassLeavesTheNextBallToTheBatAtEveryTier()
+	{
+		StartInnings();
+		List<GameObject> balls = Game.ballGenerator.currentballs;
+		foreach (int score in new[] { 0, 40, 80, 120 })
+		{
+			Game.UpdateScore(score - Score);
+			Hit(40);
+			GameObject passed = Ball(40).gameObject;
+			Until(() => !balls.Contains(passed));
+			Until(() => balls.Any(b => b && !b.GetComponent<Ball_Movement>().oncehit));
+			Ball_Movement next = balls.Last(b => b && !b.GetComponent<Ball_Movement>().oncehit).GetComponent<Ball_Movement>();
+			Until(() => next.transform.position.z < Game.batController.hitstart + 40);
+			Run("swipe 540 300 540 700");
+			Until(() => next.oncehit);
+			Assert.True(next.oncehit, "at " + score);
+		}
+	}
+
+	[Fact]
+	public void AStruckBallThatBeginsAStepInsideAPenaltyBoardMeetsIt()
+	{
+		// With this seed the six grows into the board's face between two physics steps.
+		Start(false, 9, false);
+		Run("tap PlayNow");
+		for (int ball = 0; ball < 3; ball++)
+		{
+			Run("ball 50", "swipe 540 300 540 700");
+		}
+		Run("wait 2", "tap RestartGame", "ball 95", "ball 40");
+		float clock = Clock;
+		Run("swipe 540 300 540 700", "wait 1.8");
+		Assert.Equal(6, Score);
+		Assert.InRange(Clock - clock, -5.01f, -4.99f);
 	}
 
 	[Fact]

@@ -138,8 +138,7 @@ namespace UnityEngine
 			}
 			if (axis < 0 || enter > exit || exit <= 0 || enter > 1) return false;
 			if (enter > 0) { t = enter; n = Axis(axis, -Math.Sign(Get(d, axis))); return true; }
-			// Already touching at the start: a hit only if moving into the face of least overlap.
-			if (minPen > Skin) return false;
+			// Touching or overlapping at the start: a hit only if moving into the face of least overlap.
 			float side = Get(c, penAxis) >= Get(o.center, penAxis) ? 1 : -1;
 			if (Get(d, penAxis) * side >= 0) return false;
 			n = Axis(penAxis, side);
