@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -78,14 +79,15 @@ public class RuleTests : Play
 	{
 		StartInnings();
 		List<GameObject> balls = Game.ballGenerator.currentballs;
+		Func<GameObject, bool> coming = b => b && !b.GetComponent<Ball_Movement>().oncehit;
 		foreach (int score in new[] { 0, 40, 80, 120 })
 		{
 			Game.UpdateScore(score - Score);
 			Hit(40);
 			GameObject passed = Ball(40).gameObject;
 			Until(() => !balls.Contains(passed));
-			Until(() => balls.Any(b => b && !b.GetComponent<Ball_Movement>().oncehit));
-			Ball_Movement next = balls.Last(b => b && !b.GetComponent<Ball_Movement>().oncehit).GetComponent<Ball_Movement>();
+			Until(() => balls.Any(coming));
+			Ball_Movement next = balls.Last(coming).GetComponent<Ball_Movement>();
 			Until(() => next.transform.position.z < Game.batController.hitstart + 40);
 			Run("swipe 540 300 540 700");
 			Until(() => next.oncehit);
