@@ -34,7 +34,7 @@ public class AddScore : MonoBehaviour {
 			// The ball's givenruns flag awards runs only once per ball, even if it touches several
 			// zones.
 			if(collide.gameObject.GetComponent<Ball_Movement>().givenruns==false) {
-				GameController.Instance.UpdateScore(score,GameController.Instance.batController.getCurrentBall().transform.position);
+				GameController.Instance.UpdateScore(score,collide.gameObject.transform.position);
 				collide.gameObject.GetComponent<Ball_Movement>().givenruns=true;
 				collided = true;
 				GetComponent<Renderer>().material = green;

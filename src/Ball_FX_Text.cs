@@ -15,7 +15,7 @@ public class Ball_FX_Text : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (start) {
-			transform.localPosition = Vector3.Lerp(transform.position, new Vector3(transform.localPosition.x,transform.localPosition.y+0.2F,transform.localPosition.z),Time.deltaTime / 0.01f); 
+			transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(transform.localPosition.x,transform.localPosition.y+0.2F,transform.localPosition.z),Time.deltaTime / 0.01f); 
 			transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(transform.localScale.x+0.01F,transform.localScale.y+0.01F,transform.localScale.z+0.01F),Time.deltaTime / 0.1f);
 			Color col = GetComponent<TextMesh> ().color ;
 			// Each frame moves alpha toward zero by deltaTime/0.3 of the remaining amount, about

@@ -158,4 +158,8 @@ public class Ball_Movement : MonoBehaviour {
 		}
 		
 	}
+	// However the ball goes, it leaves the generator's list of balls in play.
+	void OnDestroy(){
+		GameObject.Find("Ball Generator").GetComponent<Ball_Generator>().currentballs.Remove(gameObject);
+	}
 }

@@ -28,11 +28,11 @@ public class Bomb_Ball : MonoBehaviour {
             GameObject timesss = (GameObject)Instantiate(Sample_Time, new Vector3(.5f, .5f, 0), Quaternion.identity);
             timesss.guiText.text = "-5s";
             Vector3 timeinwrldspace = Camera.main.WorldToScreenPoint(transform.position);
-            // Screen points count y from the bottom; flipping y and subtracting half the width and
-            // the full height turns the ball position into an offset from the label placed at
-            // viewport (0.5, 0.5).
+            // Screen points count y from the bottom; with y flipped, subtracting half the width and
+            // taking y from half the height turns the ball position into an offset from the label
+            // placed at viewport (0.5, 0.5).
             timeinwrldspace.y = Screen.height - timeinwrldspace.y;
-            timesss.guiText.pixelOffset = new Vector2(timeinwrldspace.x - Screen.width / 2, timeinwrldspace.y - Screen.height);
+            timesss.guiText.pixelOffset = new Vector2(timeinwrldspace.x - Screen.width / 2, Screen.height / 2 - timeinwrldspace.y);
             timesss.GetComponent<Time_Translate>().TimeToBeAdded = -5;
             timesss.guiText.color = Color.red;
             SoundController.Instance.shortVibration();

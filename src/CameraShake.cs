@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// While shake is above zero the camera is jittered around the position stored at enable or start;
-/// shake counts down and stops it.
+/// shake counts down and stops it, and the camera goes back to that position.
 /// </summary>
 public class CameraShake : MonoBehaviour
 {
@@ -52,6 +52,7 @@ public class CameraShake : MonoBehaviour
         else
         {
             shake = 0f;
+            camTransform.localPosition = originalPos;
         }
     }
 

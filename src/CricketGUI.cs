@@ -154,14 +154,15 @@ public class CricketGUI : MonoBehaviour
 
     /// <summary>
     /// Counts overs as cricket notation: each ball adds 0.1 and after six balls the fraction passes
-    /// 0.5 and rolls to the next whole over, e.g. 0.6 becomes 1.
+    /// 0.55 (float sums may put the fifth ball just over 0.5) and rolls to the next whole over,
+    /// e.g. 0.6 becomes 1.
     /// </summary>
     void CalculateOvers()
     {
         Overs += 0.1f;
         int tempOvers = (int)Overs;
 
-        if (Overs - tempOvers > 0.5f)
+        if (Overs - tempOvers > 0.55f)
         {
             Overs = tempOvers + 1;
         }

@@ -35,8 +35,8 @@ public class DifficultRamp : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // The next threshold comes from the tier after the current one, so count may reach
-        // targetRuns.Length - 2 before the lookup in UpdateValues goes past the array end.
+        // The next threshold comes from the tier after the current one; the last tier has none,
+        // so it is never left.
         if (targettoget <= GameController.Instance.getCurrentScore())
         {
             count++;
@@ -46,7 +46,7 @@ public class DifficultRamp : MonoBehaviour {
 
     void UpdateValues()
     {
-        targettoget = targetRuns[count + 1];
+        targettoget = count + 1 < targetRuns.Length ? targetRuns[count + 1] : int.MaxValue;
         negativeSignProbablities();
         refreshSignBoards();
         updateBallThrowTime();

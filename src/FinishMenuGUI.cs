@@ -51,7 +51,7 @@ public class FinishMenuGUI : MonoBehaviour {
 	public void animateOut() {
 		SoundController.Instance.showMenuSound();
 		playAnimation.resetOnPlay = true;
-		playAnimation.Play(true);
+		playAnimation.Play(false);
 	}
 
 	public void initializeUI() {

@@ -464,8 +464,7 @@ public class GUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Presses shrink the button to 90% and release grows it by 1.11, so a full press leaves it at
-    /// 0.999 of its former scale.
+    /// Presses shrink the button to 90% and release grows it back to its former scale.
     /// </summary>
     public void ButtonDown(Transform button)
     {
@@ -478,7 +477,7 @@ public class GUIManager : MonoBehaviour
     {
         if (!canClick) return;
         Vector3 originalSize = button.transform.localScale;
-        button.transform.localScale = originalSize * 1.11f;
+        button.transform.localScale = originalSize / 0.9f;
 
         MainController.Instance.LogEvent("Button", 1, "GUI Button", button.name, string.Empty, string.Empty, string.Empty);
         // Actions are chosen by the button's GameObject name, so renaming a button in the scene

@@ -195,7 +195,7 @@ public class GameController : MonoBehaviour
 		// Same offset from the centred label as Bomb_Ball's.
 		Vector3 screenPos = Camera.main.WorldToScreenPoint(worldPos);
 		screenPos.y = Screen.height - screenPos.y;
-		label.guiText.pixelOffset = new Vector2(screenPos.x - Screen.width / 2, screenPos.y - Screen.height);
+		label.guiText.pixelOffset = new Vector2(screenPos.x - Screen.width / 2, Screen.height / 2 - screenPos.y);
 		return label;
 	}
 

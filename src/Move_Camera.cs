@@ -41,7 +41,7 @@ public class Move_Camera : MonoBehaviour
 	BatsMat.SetColor("_Color",c);
 		// Once close enough, alpha snaps to 0, the batsman is hidden, and this component disables
 		// itself so Update stops.
-		if(Vector3.Angle(cameraRot.eulerAngles,transform.rotation.eulerAngles) <3)
+		if(Quaternion.Angle(cameraRot,transform.rotation) <3)
 		{
 			c = BatsMat.GetColor("_Color");
 			c.a = 0;
@@ -61,7 +61,7 @@ public class Move_Camera : MonoBehaviour
 	Color c = BatsMat.GetColor("_Color");
 	c.a = Mathf.Lerp(c.a,1,Time.deltaTime);
 	BatsMat.SetColor("_Color",c);
-		if(Vector3.Angle(originalRotation.eulerAngles,transform.rotation.eulerAngles) <3)
+		if(Quaternion.Angle(originalRotation,transform.rotation) <3)
 		{
 			c = BatsMat.GetColor("_Color");
 			c.a = 1;

@@ -43,7 +43,7 @@ public class PauseMenuGUI : MonoBehaviour {
 	public void animateOut(){ 
 		EventDelegate.Add(playAnimation.onFinished, onAnimationDone);
  		animating = true;
-		playAnimation.Play(true);  
+		playAnimation.Play(false);  
 		opened = false;
 	}
 

@@ -68,7 +68,7 @@ public static class SaveManager
 		return playerLevel;
 	}
 
-	//returns time when xp was awarded for holding best score.
+	//returns time when xp was awarded for holding best score, in seconds since 1970.
 	//returns negative value if not found
 	public static int lastBestScoreXpGrantTime()
 	{
@@ -82,7 +82,7 @@ public static class SaveManager
 
 	public static void setBestScoreXpGranted()
 	{
-		PlayerPrefs.SetInt("Best Score Grant",System.DateTime.Now.Second);
+		PlayerPrefs.SetInt("Best Score Grant",(int)(System.DateTime.UtcNow-new System.DateTime(1970,1,1)).TotalSeconds);
 		PlayerPrefs.Save();
 	}
 	

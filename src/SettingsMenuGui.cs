@@ -33,11 +33,11 @@ public class SettingsMenuGUI : MonoBehaviour {
 		return opened;
 	}
 	/// <summary>
-	/// This replays the tween from the start. Deactivating the panel is left to hideSelf.
+	/// This plays the tween back from its end. Deactivating the panel is left to hideSelf.
 	/// </summary>
 	public void animateOut(){
 		playAnimation.resetOnPlay = true;
-		playAnimation.Play( true );
+		playAnimation.Play( false );
 		SoundController.Instance.showMenuSound();
 		opened = false;
 	}

@@ -204,10 +204,10 @@ public class Target_System : MonoBehaviour
 			
 			GameObject[] places=placesleft.ToArray();
 			// Overwrites in the array copy any point at LastPlace with its neighbour, so the new
-			// target is not put where the last one was.
+			// target is not put where the last one was, unless it is the only point left.
 			for(int j=0;j<places.Length;j++)
 			{
-				if(places[j].transform.position==LastPlace)
+				if(places[j].transform.position==LastPlace && places.Length>1)
 				{
 					if(j==places.Length-1)
 					{

@@ -83,7 +83,9 @@ public class TestDirection : MonoBehaviour
 						Vector2 hand2=new Vector3(Screen.width/10,0);//left bottom
 						Vector2 hand3=new Vector3(0,Screen.height-Screen.height/2.6f);//left top
 					// Each side is tested separately and each hit overwrites intersection, so the
-					// last side crossed, in the order right, left, top, bottom, sets it.
+					// last side crossed, in the order right, left, top, bottom, sets it; a flick
+					// that crosses none keeps the end of its extended segment.
+					intersection=intersectionpoint2;
 					right=LineIntersection(intersectionpoint,intersectionpoint2,hand,hand1,ref intersection);
 					left=LineIntersection(intersectionpoint,intersectionpoint2,hand2,hand3,ref intersection);
 					top=LineIntersection(intersectionpoint,intersectionpoint2,hand3,hand1,ref intersection);
@@ -128,6 +130,7 @@ public class TestDirection : MonoBehaviour
 						}
 						else if(check==100)
 						{
+							if(GameController.Instance.batController.getCurrentBall())
 							finaldirection=GameObject.Find("BallDirection").GetComponent<Target_System>().zepplinInstance.transform.position-
 								GameController.Instance.batController.getCurrentBall().transform.position;
 						}
@@ -165,6 +168,10 @@ public class TestDirection : MonoBehaviour
 		int point3=(int)(point.x/x);
 		for(int i=0;i<targetstobeDestroyed.Length;i++)
 		{
+			if(targetstobeDestroyed[i]==null)
+			{
+				continue;
+			}
 			Vector3 calculateScreenPos=Camera.main.WorldToScreenPoint(targetstobeDestroyed[i].transform.position);
 			calculateScreenPos.z=0;
 			calculateScreenPos.y=Screen.height-calculateScreenPos.y;
@@ -251,15 +258,15 @@ public class TestDirection : MonoBehaviour
 				Debug.Log(targetstobeDestroyed[i].name);
 			}
 		}
-		if(GameObject.Find("BallDirection").GetComponent<Target_System>().zepplin)
+		int zepplinhit=GameObject.Find("BallDirection").GetComponent<Target_System>().zepplinInstance.GetComponent<Moving_Target_Script>().counter;
+		if(GameObject.Find("BallDirection").GetComponent<Target_System>().zepplin && zepplinhit<6 && zepplinhit>1)
 		{
 			Vector3 calculateScreenPos=Camera.main.WorldToScreenPoint(GameObject.Find("BallDirection").GetComponent<Target_System>().zepplinInstance.transform.position);
 			calculateScreenPos.z=0;
 			calculateScreenPos.y=Screen.height-calculateScreenPos.y;
 			
-			// Integer division here uses a width/5 column, unlike the height/5 column in
-			// CheckTargetsDifferently.
-			float x=Screen.width/5;
+			// The same counter window and height/5 column as in CheckTargetsDifferently.
+			float x=Screen.height/5f;
 			int point1=(int)(point.x/x);
 			int point2=(int)(calculateScreenPos.x/x);
 			if(point2==point1)

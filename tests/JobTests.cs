@@ -26,6 +26,8 @@ public class JobTests : Play
 	public void AnInningsCountsDownBowlsScoresAndEnds()
 	{
 		Start(true);
+		// A lobby turned the other way, whose Euler angles wrap past 360.
+		Game.MainMenuCamera.transform.rotation = Quaternion.Euler(0, -15, 0);
 		Run("tap PlayNow");
 		Assert.Equal(GAMESTATE.GAMECOUNTDOWN, State);
 		Assert.Equal("3", Text("CountDown"));
@@ -43,6 +45,8 @@ public class JobTests : Play
 		Assert.Equal(((int)Game.Total_Time).ToString(), Text("TimeLeft"));
 		Assert.True(!turn.enabled && !Shown("Batsman"));
 		Assert.InRange(Turned(Camera.main.transform.rotation, turn.transform.rotation), 0, 3);
+		Run("wait 6");
+		Assert.DoesNotContain(Game.ballGenerator.currentballs, b => !b);
 		Run("wait 60");
 		Assert.Equal(GAMESTATE.GAMEEND, State);
 		Assert.True(Shown("FinishMenu") && !Shown("InGameHUD"));
@@ -67,6 +71,7 @@ public class JobTests : Play
 	public void BombBallsComeAtAHundredAndCostFiveSecondsWhenHit()
 	{
 		StartInnings();
+		Vector3 still = Camera.main.transform.position;
 		Game.UpdateScore(100);
 		while (!Ball(40).isBombBall)
 		{
@@ -87,6 +92,7 @@ public class JobTests : Play
 		clock = Clock;
 		Run("wait 1");
 		Assert.Equal(clock, Clock, 2);
+		Assert.Equal(still, Camera.main.transform.position);
 	}
 
 	[Fact]

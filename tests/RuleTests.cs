@@ -54,6 +54,7 @@ public class RuleTests : Play
 			(40, 65f, 1.9f, 3, 5, new[] { 0, 1, 2, 3 }, 3, 1, 2, 4),
 			(80, 70f, 1.8f, 2, 5, new[] { 0, 1, 2, 3, 3 }, 4, 1, 2, 3),
 			(120, 75f, 1.7f, 2, 4, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
+			(100000, 80f, 1.6f, 1, 3, new[] { 0, 1, 3, 3 }, 5, 2, 1, 3),
 		};
 		foreach ((int score, float speed, float throwTime, int fewest, int most, int[] signs, int count, int penalties, int low, int high) in tiers)
 		{
@@ -139,6 +140,12 @@ public class RuleTests : Play
 		}
 		Until(() => system.generatedobjects.Count == 5);
 		Assert.Equal(5, system.generatedobjects.Count);
+		// One more board wanted: it takes the only free point, though the last board went from there.
+		Assert.Equal(system.LastPlace, system.placesleft.Single().transform.position);
+		system.numberoftargets = 6;
+		system.numberToBeGenerated = 1;
+		Commands.Step(1);
+		Assert.Equal(6, system.generatedobjects.Count);
 	}
 
 	[Fact]
@@ -186,6 +193,8 @@ public class RuleTests : Play
 		Assert.True(SaveManager.isTutorialComplete());
 		Assert.Equal(new[] { true, false, false, true }, new[] { 10, 10, 9, 11 }.Select(SaveManager.SetBestScore));
 		Assert.Equal((11, 11), (SaveManager.GetBestScore(), Saved("Best Score")));
+		SaveManager.setBestScoreXpGranted();
+		Assert.Equal(DateTimeOffset.UtcNow.ToUnixTimeSeconds(), SaveManager.lastBestScoreXpGrantTime(), 2f);
 		StartInnings(("FirstTime", 1));
 		PlayToTheEnd();
 		Assert.False(SaveManager.isFirstTime());
@@ -278,6 +287,25 @@ public class RuleTests : Play
 			Ball(99);
 			Run("swipe 540 300 " + Aim(column) + " 700");
 			Assert.Equal(point ?? "hitstart", bat.targettobehit.GetComponent<TargetScript>()?.whichTarget.name ?? bat.targettobehit.name);
+		}
+		// A swipe that begins above the top line crosses no side and aims along itself.
+		Ball(99);
+		Run("swipe 540 1300 540 1700");
+		Assert.Equal("target4", bat.targettobehit.GetComponent<TargetScript>().whichTarget.name);
+		// With no board standing, the airship is aimed at only over the field (waypoints 2 to 5) and
+		// in the swipe's column (it ends at x 400, column 1; the airship at x 300 is in column 0).
+		Target_System system = Game.targetSystem;
+		Moving_Target_Script ship = system.zepplinInstance.GetComponent<Moving_Target_Script>();
+		system.Clear();
+		system.zepplin = true;
+		foreach ((int counter, float x, bool aimed) in new[] { (1, 400f, false), (3, 400f, true), (3, 300f, false) })
+		{
+			Ball(99);
+			ship.counter = counter;
+			Ray sight = Camera.main.ScreenPointToRay(new Vector3(x, 1181));
+			ship.transform.position = sight.origin + sight.direction * 200;
+			Run("swipe 540 300 476 700");
+			Assert.Equal(aimed, system.doHitZepplin);
 		}
 	}
 }
