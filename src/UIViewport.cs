@@ -15,7 +15,7 @@ public class UIViewport : MonoBehaviour
 
 	void Start()
 	{
-		this.mCam = base.camera;
+		this.mCam = camera;
 
 		if (this.sourceCamera == null)
 		{
@@ -27,24 +27,24 @@ public class UIViewport : MonoBehaviour
 	{
 		if (this.topLeft != null && this.bottomRight != null)
 		{
-			Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			Vector3 screenTopLeft = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+			Vector3 screenBottomRight = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// Screen y grows upward, so the bottom marker gives the rect's y and height. With a
 			// 1000x800 screen, topLeft at (100,500) and bottomRight at (300,200), this gives x
 			// 0.1, y 0.25, width 0.2 and height 0.375.
-			Rect rect = new Rect(vector.x / (float)Screen.width, vector2.y / (float)Screen.height, (vector2.x - vector.x) / (float)Screen.width, (vector.y - vector2.y) / (float)Screen.height);
+			Rect rect = new Rect(screenTopLeft.x / Screen.width, screenBottomRight.y / Screen.height, (screenBottomRight.x - screenTopLeft.x) / Screen.width, (screenTopLeft.y - screenBottomRight.y) / Screen.height);
 			// Scales the orthographic size with the viewport's height fraction, so fullSize is the
 			// size when the rect covers the whole height.
-			float num = this.fullSize * rect.height;
+			float size = this.fullSize * rect.height;
 
 			if (rect != this.mCam.rect)
 			{
 				this.mCam.rect = rect;
 			}
 
-			if (this.mCam.orthographicSize != num)
+			if (this.mCam.orthographicSize != size)
 			{
-				this.mCam.orthographicSize = num;
+				this.mCam.orthographicSize = size;
 			}
 		}
 	}
