@@ -94,12 +94,10 @@ public class Ball_Generator : MonoBehaviour {
 		// Releases a ball once the timer passes generatetimer, the generator is on and the game is
 		// in GAMEPLAY; every per-ball flag is cleared at the end so the next cycle starts fresh.
 		if(timer>generatetimer && ready && GameController.Instance.GetCurrentState()==GAMESTATE.GAMEPLAY){
-			GameObject col_1=hitstart;
-			GameObject col_2=hitend;
 			// Bounce target: x from hitstart.x-2 up to max_x-2 (with max_x=4, up to 2), z from
 			// hitend.z-56 to hitstart.z+5.
-			currentpoint=new Vector3(Random.Range(col_1.transform.position.x-2.0F, max_x-2.0F),col_1.transform.position.y,
-				Random.Range(col_2.transform.position.z-56.0F, col_1.transform.position.z+5.0F));
+			currentpoint=new Vector3(Random.Range(hitstart.transform.position.x-2.0F, max_x-2.0F),hitstart.transform.position.y,
+				Random.Range(hitend.transform.position.z-56.0F, hitstart.transform.position.z+5.0F));
 			Vector3 tempcurrent=currentpoint;
 			tempcurrent.y=-3.0F;
 			GameObject.Find("CurrentPos").transform.position=tempcurrent;

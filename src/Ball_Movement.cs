@@ -142,8 +142,7 @@ public class Ball_Movement : MonoBehaviour {
 			speed=GameObject.Find("Ball Generator").GetComponent<Ball_Generator>().speed;
 			// Clamped speed is not used in the new velocity below; only the current magnitude is.
 			speed=speed>50?50:speed;
-			float temp=rigidbody.velocity.magnitude;
-			rigidbody.velocity=transform.forward*temp;
+			rigidbody.velocity=transform.forward*rigidbody.velocity.magnitude;
 		}
 		if(collide.gameObject.tag!="player"){
 			hashit=true;

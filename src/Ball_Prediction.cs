@@ -14,7 +14,7 @@ public class Ball_Prediction : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Vector3.Distance(transform.position,currentposition)>0.5F){
-			GameObject ga=(GameObject)Instantiate(game,transform.position,Quaternion.identity);
+			Instantiate(game,transform.position,Quaternion.identity);
 			currentposition=transform.position;
 		}
 	}

@@ -151,22 +151,19 @@ public static class SaveManager
 	public static void setSoundSetting(bool set)
 	{
 		isSoundOn = set;
-		int temp = set?1:0;
-		PlayerPrefs.SetInt("Sound",temp);
+		PlayerPrefs.SetInt("Sound",set?1:0);
 		PlayerPrefs.Save();
 	}
 	public static void setMusicSetting(bool set)
 	{
 		isMusicOn = set;
-		int temp = set?1:0;
-		PlayerPrefs.SetInt("Music",temp);
+		PlayerPrefs.SetInt("Music",set?1:0);
 		PlayerPrefs.Save();
 	}
 	public static void setVibrationSetting(bool set)
 	{
 		isVibrationOn = set;
-		int temp = set?1:0;
-		PlayerPrefs.SetInt("Vibration",temp);
+		PlayerPrefs.SetInt("Vibration",set?1:0);
 		PlayerPrefs.Save();
 	}
 
@@ -176,8 +173,7 @@ public static class SaveManager
 		// A missing key counts as not first time.
 		if(PlayerPrefs.HasKey("FirstTime") == true)
 		{
-			int temp = PlayerPrefs.GetInt("FirstTime");
-			return (temp == 1)?true:false;
+			return (PlayerPrefs.GetInt("FirstTime") == 1)?true:false;
 		}
 		return false;
 	}

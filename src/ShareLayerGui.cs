@@ -18,7 +18,6 @@ public class ShareLayerGui : MonoBehaviour {
 	/// </summary>
 	public void initializeUI()
 	{
-		int temp = GameController.Instance.getCurrentScore();
-		currentScore.text=temp.ToString();
+		currentScore.text=GameController.Instance.getCurrentScore().ToString();
 	}
 }

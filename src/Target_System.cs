@@ -88,9 +88,9 @@ public class Target_System : MonoBehaviour
 		{
 			canGenerate=false;
 		}
-        // numberOfHits must be counted elsewhere; when it reaches the threshold the bonus is armed
-        // and a new threshold in [lowZepplinLimit, hightZepplinLimit) is drawn, since the int
-        // Random.Range excludes the upper bound.
+        // BatControl counts numberOfHits on each six while no airship flies; when it reaches the
+        // threshold the bonus is armed and a new threshold in [lowZepplinLimit, hightZepplinLimit)
+        // is drawn, since the int Random.Range excludes the upper bound.
         if (zepplinCounter == numberOfHits)
         {
             zepplinInstantiate = true;
@@ -269,15 +269,10 @@ public class Target_System : MonoBehaviour
 	{
 		
 		GameObject targettoGenerate=null;	
-		int randomnumberofTargets=0;
-		
-		int dif=numberoftargets-generatedobjects.Count;
-		
 		
 		targettoGenerate=typeOfTargets[1];
 		GameObject g= GameObject.Find("target"+thatpoint);
 		Quaternion ro = this.transform.rotation;
-				GameObject[] t=placesleft.ToArray();
 		ro.eulerAngles = angles[g.GetComponent<Target_Identity>().targetnumber];
 		GameObject tt = Instantiate(targettoGenerate,g.transform.position,ro) as GameObject;
 		Debug.Log(g.transform.position);

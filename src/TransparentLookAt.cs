@@ -46,8 +46,6 @@ public class TransparentLookAt : MonoBehaviour
 	
 	private float CalculateNDelta()
 	{
-		float hittime=GameController.Instance.batController.GetComponent<BatControl>().hitend;
-		
 		float hit=0;
 		if(GameController.Instance.batController.getCurrentBall())
 		{
@@ -57,8 +55,6 @@ public class TransparentLookAt : MonoBehaviour
 			// 35 units of z gap gives full red; delta is not clamped, but Color.Lerp clamps past
 			// 1.
 			float d=35;
-			
-			d=35;
 		
 		float total=hit/d;
 		return total;
