@@ -89,8 +89,8 @@ public class BatControl : MonoBehaviour {
 			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			lastmousepos=new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 			// Raycast only against layer 10.
-			int lm=(1<<10) ;
-			Physics.Raycast(ray,out Hit, 2000.0F, lm);
+			int layerMask=(1<<10) ;
+			Physics.Raycast(ray,out Hit, 2000.0F, layerMask);
 			
 			firstpoint=Hit.point;
 			
@@ -116,7 +116,6 @@ public class BatControl : MonoBehaviour {
 			}
 			
 			movetimer=movetimer+Time.deltaTime;
-			Ray ray1=Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if(currentball)
 				Physics.Raycast(currentball.transform.position, mydirection,out hit,100);
@@ -252,18 +251,15 @@ public class BatControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Not called in the shown code.
+	/// Nothing calls this.
 	/// </summary>
 	float CalculateDDelta(){
 		float ballDistance = Mathf.Abs(hitend- firstballpos.z);
 		float targetDistance = Mathf.Abs(hitstart-hitend);
-		float hitnear = Mathf.Lerp (hitstart,hitend,0.5f);
-		float hitfar = Mathf.Lerp (hitstart,hitend,0.8f);
-		float mid = hitend;
 		
 		float percent1 = ballDistance/targetDistance;
-		float xx=Mathf.Lerp(0.0f,2.8f,percent1);
-		float d=Mathf.Exp(xx) * 4.0f;
+		float exponent=Mathf.Lerp(0.0f,2.8f,percent1);
+		float d=Mathf.Exp(exponent) * 4.0f;
 		
 		if(firstballpos.z > hitend){
 			missshot=true;
@@ -328,8 +324,8 @@ public class BatControl : MonoBehaviour {
 
 		float distance=80.0F;
 
-		// ballDistance becomes 80 minus the gap; 26 maps to percent 1, so e.g. gap 54 gives xx
-		// 2.8, d about 65.8.
+		// ballDistance becomes 80 minus the gap; 26 maps to percent 1, so e.g. gap 54 gives
+		// exponent 2.8, d about 65.8.
 		ballDistance=distance-ballDistance;
 		float targetDistance = 26.0f;
 		float percent1 = ballDistance/targetDistance;
@@ -337,8 +333,8 @@ public class BatControl : MonoBehaviour {
 
 
 		// Lerp clamps percent to 0-1, so d spans 4 to about 65.8.
-		float xx=Mathf.Lerp(0.0f,2.8f,percent1);
-		float d=Mathf.Exp(xx) * 4.0f;
+		float exponent=Mathf.Lerp(0.0f,2.8f,percent1);
+		float d=Mathf.Exp(exponent) * 4.0f;
 
 		if(firstballpos.z > hitend){
 			missshot=true;

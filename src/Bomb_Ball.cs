@@ -25,16 +25,16 @@ public class Bomb_Ball : MonoBehaviour {
             // -5 through TimeToBeAdded.
             GameController.Instance.Total_Time -= 5;
             GameController.Instance.GetComponent<CameraShake>().shake = 0.6f;
-            GameObject timesss = (GameObject)Instantiate(Sample_Time, new Vector3(.5f, .5f, 0), Quaternion.identity);
-            timesss.guiText.text = "-5s";
-            Vector3 timeinwrldspace = Camera.main.WorldToScreenPoint(transform.position);
+            GameObject label = (GameObject)Instantiate(Sample_Time, new Vector3(.5f, .5f, 0), Quaternion.identity);
+            label.guiText.text = "-5s";
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
             // Screen points count y from the bottom; with y flipped, subtracting half the width and
             // taking y from half the height turns the ball position into an offset from the label
             // placed at viewport (0.5, 0.5).
-            timeinwrldspace.y = Screen.height - timeinwrldspace.y;
-            timesss.guiText.pixelOffset = new Vector2(timeinwrldspace.x - Screen.width / 2, Screen.height / 2 - timeinwrldspace.y);
-            timesss.GetComponent<Time_Translate>().TimeToBeAdded = -5;
-            timesss.guiText.color = Color.red;
+            screenPos.y = Screen.height - screenPos.y;
+            label.guiText.pixelOffset = new Vector2(screenPos.x - Screen.width / 2, Screen.height / 2 - screenPos.y);
+            label.GetComponent<Time_Translate>().TimeToBeAdded = -5;
+            label.guiText.color = Color.red;
             SoundController.Instance.shortVibration();
             Destroy(gameObject);
         }

@@ -160,11 +160,11 @@ public class CricketGUI : MonoBehaviour
     void CalculateOvers()
     {
         Overs += 0.1f;
-        int tempOvers = (int)Overs;
+        int wholeOvers = (int)Overs;
 
-        if (Overs - tempOvers > 0.55f)
+        if (Overs - wholeOvers > 0.55f)
         {
-            Overs = tempOvers + 1;
+            Overs = wholeOvers + 1;
         }
 
         // Exact float comparison: the rolled value is a whole number, so this holds when OverLimit

@@ -71,10 +71,10 @@ public class DifficultRamp : MonoBehaviour {
     void generateFakeBall()
     {
         string[] tempRange = fakeBallRange[count].Split("/"[0]);
-        int heightlimit = int.Parse(tempRange[1]);
+        int higherlimit = int.Parse(tempRange[1]);
         int lowerlimit = int.Parse(tempRange[0]);  
         GameController.Instance.ballGenerator.lowerBombLimit = lowerlimit;
-        GameController.Instance.ballGenerator.heigherBombLimit = heightlimit;
+        GameController.Instance.ballGenerator.heigherBombLimit = higherlimit;
     }
 
     void negativeSignProbablities()

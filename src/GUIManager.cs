@@ -341,7 +341,7 @@ public class GUIManager : MonoBehaviour
         StartCoroutine(FadeScreen(0.4f, 0.7f));
     }
 
-    void AuidoTriggerer(Material audioButton)
+    void AudioTriggerer(Material audioButton)
     {
         // Audio can't be toggled while the shop is shown.
         if (!shopHidden) return;

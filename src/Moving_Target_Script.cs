@@ -59,8 +59,6 @@ public class Moving_Target_Script : MonoBehaviour {
 			if (hit)
 			{
 
-				Quaternion temp = transform.rotation;
-
 				transform.RotateAround(transform.right, 0.4f);
 				// Rolls only while z stays under 30 degrees, which caps the tilt.
 				if (transform.rotation.eulerAngles.z < 30)
@@ -116,9 +114,9 @@ public class Moving_Target_Script : MonoBehaviour {
 			GameObject.Find("BallDirection").GetComponent<Target_System>().doHitZepplin = false;
 			GameObject.Find("BallDirection").GetComponent<Target_System>().zepplin = false;
 			quat = transform.rotation;
-			Vector3 ny = quat.eulerAngles;
-			ny.x -= 70;
-			quat.eulerAngles = ny;
+			Vector3 angles = quat.eulerAngles;
+			angles.x -= 70;
+			quat.eulerAngles = angles;
 
 			// Destroy is deferred to the end of the frame, so the ball's component is still
 			// reachable below.

@@ -75,21 +75,21 @@ public class TestDirection : MonoBehaviour
 						// reaches the boundary lines below.
 						Vector3 extrapolatedmousepos=firstmousepoint+dir*2000;
 						
-						Vector2 intersectionpoint=new Vector2(firstmousepoint.x,firstmousepoint.y);
-						Vector2 intersectionpoint2=new Vector2(extrapolatedmousepos.x,extrapolatedmousepos.y);
+						Vector2 swipeStart=new Vector2(firstmousepoint.x,firstmousepoint.y);
+						Vector2 swipeEnd=new Vector2(extrapolatedmousepos.x,extrapolatedmousepos.y);
 						
-						Vector2 hand=new Vector3((Screen.width-Screen.width/10),Screen.width/10);//right bottom
-						Vector2 hand1=new Vector3((Screen.width-Screen.width/10),Screen.height-Screen.height/2.6f);//right top
-						Vector2 hand2=new Vector3(Screen.width/10,0);//left bottom
-						Vector2 hand3=new Vector3(0,Screen.height-Screen.height/2.6f);//left top
+						Vector2 rightBottom=new Vector2((Screen.width-Screen.width/10),Screen.width/10);
+						Vector2 rightTop=new Vector2((Screen.width-Screen.width/10),Screen.height-Screen.height/2.6f);
+						Vector2 leftBottom=new Vector2(Screen.width/10,0);
+						Vector2 leftTop=new Vector2(0,Screen.height-Screen.height/2.6f);
 					// Each side is tested separately and each hit overwrites intersection, so the
 					// last side crossed, in the order right, left, top, bottom, sets it; a flick
 					// that crosses none keeps the end of its extended segment.
-					intersection=intersectionpoint2;
-					right=LineIntersection(intersectionpoint,intersectionpoint2,hand,hand1,ref intersection);
-					left=LineIntersection(intersectionpoint,intersectionpoint2,hand2,hand3,ref intersection);
-					top=LineIntersection(intersectionpoint,intersectionpoint2,hand3,hand1,ref intersection);
-					bottom=LineIntersection(intersectionpoint,intersectionpoint2,hand2,hand,ref intersection);
+					intersection=swipeEnd;
+					right=LineIntersection(swipeStart,swipeEnd,rightBottom,rightTop,ref intersection);
+					left=LineIntersection(swipeStart,swipeEnd,leftBottom,leftTop,ref intersection);
+					top=LineIntersection(swipeStart,swipeEnd,leftTop,rightTop,ref intersection);
+					bottom=LineIntersection(swipeStart,swipeEnd,leftBottom,rightBottom,ref intersection);
 					
 					
 					
@@ -160,12 +160,11 @@ public class TestDirection : MonoBehaviour
 	{
 		GameObject[] targetstobeDestroyed=GameObject.Find("BallDirection").GetComponent<Target_System>().generatedobjects.ToArray();
 		int check=-1;
-		float compare=10;
 		
 		// With a 1080 pixel tall screen, columns are 216 pixels wide, so x = 500 lands in column
 		// 2.
-		float x=Screen.height/5f;
-		int point3=(int)(point.x/x);
+		float columnWidth=Screen.height/5f;
+		int column=(int)(point.x/columnWidth);
 		for(int i=0;i<targetstobeDestroyed.Length;i++)
 		{
 			if(targetstobeDestroyed[i]==null)
@@ -175,10 +174,10 @@ public class TestDirection : MonoBehaviour
 			Vector3 calculateScreenPos=Camera.main.WorldToScreenPoint(targetstobeDestroyed[i].transform.position);
 			calculateScreenPos.z=0;
 			calculateScreenPos.y=Screen.height-calculateScreenPos.y;
-			int calcPos=(int)(calculateScreenPos.x/x);
-			if(calcPos==point3)
+			int targetColumn=(int)(calculateScreenPos.x/columnWidth);
+			if(targetColumn==column)
 			{
-				Debug.Log(calcPos);
+				Debug.Log(targetColumn);
 				check=i;
 				GameObject.Find("BallDirection").GetComponent<Target_System>().doHitZepplin=false;
 			}
@@ -187,9 +186,7 @@ public class TestDirection : MonoBehaviour
 		// If no column matched, it falls back to distance matching in CheckTargets.
 		if(check==-1)
 		{
-			
-			int point2=CheckTargets(point);	
-			check=point2;
+			check=CheckTargets(point);
 		}
 		
 		if(check>-1 && check!=100)
@@ -205,8 +202,8 @@ public class TestDirection : MonoBehaviour
 				Vector3 calculateScreenPos=Camera.main.WorldToScreenPoint(GameObject.Find("BallDirection").GetComponent<Target_System>().zepplinInstance.transform.position);
 				calculateScreenPos.z=0;
 				calculateScreenPos.y=Screen.height-calculateScreenPos.y;
-				int calcPos=(int)(calculateScreenPos.x/x);
-				if(calcPos==point3)
+				int zepplinColumn=(int)(calculateScreenPos.x/columnWidth);
+				if(zepplinColumn==column)
 				{
 					check=100;
 					GameObject.Find("BallDirection").GetComponent<Target_System>().doHitZepplin=true;
@@ -266,10 +263,10 @@ public class TestDirection : MonoBehaviour
 			calculateScreenPos.y=Screen.height-calculateScreenPos.y;
 			
 			// The same counter window and height/5 column as in CheckTargetsDifferently.
-			float x=Screen.height/5f;
-			int point1=(int)(point.x/x);
-			int point2=(int)(calculateScreenPos.x/x);
-			if(point2==point1)
+			float columnWidth=Screen.height/5f;
+			int column=(int)(point.x/columnWidth);
+			int zepplinColumn=(int)(calculateScreenPos.x/columnWidth);
+			if(zepplinColumn==column)
 			{
 				check=100;
 				GameObject.Find("BallDirection").GetComponent<Target_System>().doHitZepplin=true;
